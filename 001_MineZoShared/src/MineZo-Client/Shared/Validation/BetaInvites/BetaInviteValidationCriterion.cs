@@ -1,0 +1,6 @@
+namespace MineZo.Shared.Validation.BetaInvites;
+
+public class BetaInviteValidationCriterion : ValidationCriterion
+{
+    public BetaInviteValidationConstraintType Type { get; set; }
+}

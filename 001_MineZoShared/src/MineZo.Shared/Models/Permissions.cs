@@ -1,0 +1,7 @@
+namespace MineZo.Client.Models
+{
+    public class TempoClaimTypes
+    {
+        public const string IsVerified = "IsVerified";
+    }
+}

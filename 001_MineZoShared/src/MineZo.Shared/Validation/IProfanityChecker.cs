@@ -1,0 +1,6 @@
+namespace MineZo.Shared.Validation;
+
+public interface IProfanityChecker
+{
+    bool IsProfanity(string text);
+}

@@ -1,0 +1,11 @@
+namespace MineZo.Client.Services;
+
+public class BaseHttpService
+{
+    protected readonly HttpClient HttpClient;
+
+    protected BaseHttpService(IHttpClientFactory httpClientFactory)
+    {
+        HttpClient = httpClientFactory.CreateClient("MineZo.Default");
+    }
+}

@@ -1,0 +1,9 @@
+namespace MineZo.Client.Models
+{
+    public enum EmailVerificationIntentType
+    {
+        None,
+        Registration,
+        FoundersPack
+    }
+}

@@ -1,0 +1,4 @@
+namespace MineZo.Client.Models.FoundersPack
+{
+    public record CreatePurchaseRecordDto(string foundersPackId, string local);
+}

@@ -1,0 +1,8 @@
+using Microsoft.AspNetCore.Components;
+
+namespace MineZo.Client.Shared.Sections.Account;
+
+public partial class AccountLoggedOut
+{
+        
+}
