@@ -11,18 +11,25 @@ namespace MineZo.Client.Initialization
     {
         public static WebAssemblyHostBuilder RegisterServices(this WebAssemblyHostBuilder builder)
         {
-            builder.Services.AddScoped<AuthStateProvider>();
-            builder.Services.AddScoped<AuthenticationStateProvider>(provider => provider.GetRequiredService<AuthStateProvider>());
-
-            builder.Services.AddScoped<IAuthService, AuthService>();
-            builder.Services.AddScoped<IAccountService, AccountService>();
-            builder.Services.AddScoped<ICdnService, CdnService>();
-            builder.Services.AddScoped<ITokenService, TokenService>();
-            builder.Services.AddScoped<IPurchaseService, PurchaseService>();
-            builder.Services.AddScoped<IReferAFriendService, ReferAFriendService>();
-            builder.Services.AddScoped<ICaptchaService, CaptchaService>();
-
+            builder.Services.RegisterServices();
             return builder;
+        }
+
+        public static IServiceCollection RegisterServices(this IServiceCollection services)
+        {
+            services.AddScoped<AuthStateProvider>();
+            services.AddScoped<AuthenticationStateProvider>(provider => provider.GetRequiredService<AuthStateProvider>());
+
+            services.AddScoped<IAuthService, AuthService>();
+            services.AddScoped<IAccountService, AccountService>();
+            services.AddScoped<ICdnService, CdnService>();
+            services.AddScoped<ITokenService, TokenService>();
+            services.AddScoped<IPurchaseService, PurchaseService>();
+            services.AddScoped<IReferAFriendService, ReferAFriendService>();
+            services.AddScoped<ICaptchaService, CaptchaService>();
+            services.AddScoped<ClipboardService>();
+
+            return services;
         }
     }
 }
