@@ -1,8 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Net.Http.Json;
 using System.Security.Claims;
 using MineZo.Client.Authentication;
 using MineZo.Client.Dtos;
 using MineZo.Client.Interfaces;
+using MineZo.Client.Models;
 using MineZo.Client.Utilities;
 using MineZo.Shared.Models.Accounts;
 using MineZo.Client.Services;
@@ -101,6 +103,20 @@ public partial class TierTable : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         selectedCountryCode = ShippingCountry;
+
+        var foundersPacksData = await Http.GetFromJsonAsync<FoundersPackData[]>("/data/FoundersPacks.json?v=1.6") ?? [];
+        tableContent = foundersPacksData
+            .SelectMany(pack => (pack.TierContents ?? []).Select(content => (pack.Tier, content.Label, content.Description)))
+            .GroupBy(entry => (entry.Label, entry.Description))
+            .Select(row => new TableData
+            {
+                Heading = row.Key.Label,
+                Name = row.Key.Description,
+                IsTier1Purchased = row.Any(entry => entry.Tier == FoundersPackTier.Tier1),
+                IsTier2Purchased = row.Any(entry => entry.Tier == FoundersPackTier.Tier2),
+                IsTier3Purchased = row.Any(entry => entry.Tier == FoundersPackTier.Tier3)
+            })
+            .ToList();
 
         if (AuthStateTask is not null)
         {
