@@ -3,6 +3,7 @@ using System.Text;
 using System.Text.Json;
 using MineZo.Client.Interfaces;
 using MineZo.Client.Interfaces.Token;
+using MineZo.Client.Utilities;
 using MineZo.Shared.Models.Auth;
 
 namespace MineZo.Client.Services;

@@ -1,9 +1,11 @@
+using MineZo.Shared.Models.ReferAFriend;
+
 namespace MineZo.Client.Dtos
 {
     public class RewardQuota
     {
         public int Quota { get; set; }
-        public List<RewardDto> Rewards { get; set; } = null!;
+        public List<RewardItemList> Rewards { get; set; } = null!;
     }
 
     public class ReferralData

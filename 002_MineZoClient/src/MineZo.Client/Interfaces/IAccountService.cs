@@ -8,9 +8,9 @@ namespace MineZo.Client.Interfaces
     {
         Task<HttpStatusCode> ConfirmEmailAddressAsync(ConfirmAccountEmailRequest request);
         Task<bool> SendConfirmEmailAddressAsync();
-        Task<MyAccountResponse> GetAccountInfoAsync();
-        Task<List<PurchaseListServiceResponse>> GetPurchasesAsync();
-        Task<GetBetaInvitesServiceResponse> GetBetaInvitesAsync();
+        Task<MyAccountResponse?> GetAccountInfoAsync();
+        Task<List<PurchaseListServiceResponse>?> GetPurchasesAsync();
+        Task<GetBetaInvitesServiceResponse?> GetBetaInvitesAsync();
         Task<HttpStatusCode> ProcessBetaInviteAsync(ProcessInviteRequest request);
     }
 }

@@ -4,6 +4,6 @@ namespace MineZo.Client.Interfaces
 {
     public interface ICdnService
     {
-        Task<LauncherDownloadLinksResponse> GetLauncherDownloadLinksAsync();
+        Task<LauncherDownloadLinksResponse?> GetLauncherDownloadLinksAsync();
     }
 }

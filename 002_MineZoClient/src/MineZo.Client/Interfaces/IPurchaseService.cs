@@ -7,6 +7,6 @@ namespace MineZo.Client.Interfaces
     public interface IPurchaseService
     {
         Task<CreatePurchaseRecordResponseDto> PurchaseTierAsync(TierType tierType, string country, bool isShipping = false);
-        Task<List<GetPurchaseFoundersPackResponse>> GetFoundersPacksAsync();
+        Task<List<GetPurchaseFoundersPackResponse>?> GetFoundersPacksAsync();
     }
 }

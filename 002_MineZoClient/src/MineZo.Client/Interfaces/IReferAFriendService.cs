@@ -4,7 +4,7 @@ namespace MineZo.Client.Interfaces
 {
     public interface IReferAFriendService
     {
-        Task<ReferAFriendResponse> GetReferralCodeAsync();
-        Task<GetMyReferralStatsServiceResponse> GetMyReferralStatsAsync();
+        Task<ReferAFriendResponse?> GetReferralCodeAsync();
+        Task<GetMyReferralStatsServiceResponse?> GetMyReferralStatsAsync();
     }
 }

@@ -27,22 +27,22 @@ public class UserNameUtils
         // Username Length Check
         if (string.IsNullOrWhiteSpace(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameLength));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
         else if (username.Length < 2 || username.Length > 13)
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameLength));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
 
 
         // Username Content Checks
         if (!IsUTF8Valid(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameDisallowedCharacters));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoInvalidCharacters));
         }
         else if (!ContainsOnlyIdentityDefaultAllowedCharacters(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameDisallowedCharacters));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoInvalidCharacters));
         }
 
 
@@ -59,7 +59,7 @@ public class UserNameUtils
 
         if (!isAvailable)
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameNotAvailable));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Available));
         }
         else
         {
@@ -73,27 +73,27 @@ public class UserNameUtils
         // Input Checks
         if (string.IsNullOrWhiteSpace(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameLength));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
         else if (username.Length < 2 || username.Length > 13)
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameLength));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
         else if (!IsUTF8Valid(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameDisallowedCharacters));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoInvalidCharacters));
         }
         else if (ContainsDisallowedUnicodeCategory(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameDisallowedCharacters));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoInvalidCharacters));
         }
         else if (HasSpaceAtBeginningOrEnd(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameCannotStartOrEndWithSpace));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoLeadingOrTrailingSpaces));
         }
         else if (HasConsecutiveSpaces(username))
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameNoConsecutiveSpaces));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.NoConsecutiveSpaces));
         }
 
 
@@ -110,7 +110,7 @@ public class UserNameUtils
 
         if (!isAvailable)
         {
-            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.UsernameNotAvailable));
+            return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Available));
         }
         else
         {

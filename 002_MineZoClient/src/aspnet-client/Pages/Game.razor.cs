@@ -76,7 +76,7 @@ namespace MineZo.Client.Pages
             builder.AddComponentParameter(27, "Description", PVP_DESCRIPTION);
             builder.CloseComponent();
 
-            builder.OpenComponent<GameSections.FreeToPlay>(28);
+            builder.OpenComponent<MineZo.Client.Shared.Sections.Home.FreeToPlay>(28);
             builder.AddComponentParameter(29, "Description", FREE_DESCRIPTION);
             builder.CloseComponent();
 

@@ -58,11 +58,6 @@ namespace MineZo.Client.Shared.Components
         // scoped css marker
         private const string ScopeAttribute = "b-hh2wttj12u";
 
-        public CarouselComponent(CarouselComponent.Carousel carousel)
-        {
-            this.carousel = carousel;
-        }
-
         public CarouselComponent()
         {
 

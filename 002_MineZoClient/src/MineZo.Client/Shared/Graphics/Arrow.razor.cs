@@ -5,7 +5,7 @@ using Microsoft.JSInterop;
 
 namespace MineZo.Client.Shared.Graphics
 {
-    public class Arrow : ComponentBase
+    public partial class Arrow : ComponentBase
     {
         private const string BorderPath =
             "<path d=\"M165.8,0C107.4,0,57.2,35.3,35.3,85.6c-1,1.8-2.1,4.2-3.5,7.2C14.1,132.4,0,142.3,0,142.3l0,0c0,0,14.1,9.9,31.8,49.5\r\n" +

@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Globalization;
+using System.Net.Http.Json;
 using System.Text.Json;
 
 namespace MineZo.Client.Pages;

@@ -78,10 +78,6 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
         private string slideIntervalId;
         #endregion
 
-        public FoundersRewardsCarousel(Carousel carousel)
-        {
-            this.carousel = carousel;
-        }
         public FoundersRewardsCarousel() { }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)

@@ -19,7 +19,7 @@ namespace MineZo.Client.Shared.Sections.Account
         private AuthStateProvider authStateProvider = default!;
 
         [Parameter]
-        public AccountDetails AccountInfo { get; set; } = default!;
+        public MineZo.Shared.Models.Accounts.AccountDetails AccountInfo { get; set; } = default!;
         [Parameter]
         public bool AccountEmailIsVerified { get; set; } = default!;
         [Parameter]

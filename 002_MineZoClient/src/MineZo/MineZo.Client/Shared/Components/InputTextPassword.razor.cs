@@ -85,7 +85,7 @@ namespace MineZo.Client.Shared.Components
             {
                 case PasswordValidationConstraintType.Length:
                     return classLength;
-                case PasswordValidationConstraintType.UpperLower:
+                case PasswordValidationConstraintType.UppercaseLowercase:
                     return classUpperLower;
                 case PasswordValidationConstraintType.Number:
                     return classNumber;

@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Logging;
 using MineZo.Client.Authentication;
 using MineZo.Client.Interfaces;
-using MineZo.Client.Shared.Authorization;
 using MineZo.Shared.Models.Accounts;
 
 namespace MineZo.Client.Shared.Navigation

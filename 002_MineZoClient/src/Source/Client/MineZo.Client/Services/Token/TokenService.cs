@@ -33,7 +33,7 @@ public class TokenService : ITokenService
         return await GetItemFromLocalStorage("refreshToken");
     }
 
-    public async Task<TokenRequest> GetAuthTokensAsync()
+    public async Task<TokenRequest?> GetAuthTokensAsync()
     {
         string accessToken = await GetItemFromLocalStorage("accessToken");
         string refreshToken = await GetItemFromLocalStorage("refreshToken");

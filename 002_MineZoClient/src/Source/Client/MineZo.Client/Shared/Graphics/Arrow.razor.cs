@@ -21,12 +21,6 @@ public partial class Arrow : ComponentBase
     [Parameter]
     public bool GlowOnHover { get; set; }
 
-    [Parameter] 
-    public string FillColor { get; set; }
-
-    [Parameter]
-    public string CssStyles { get; set; }
-
     protected override void OnInitialized()
     {
         direction = GetArrowDirection();

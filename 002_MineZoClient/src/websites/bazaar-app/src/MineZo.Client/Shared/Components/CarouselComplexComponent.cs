@@ -75,7 +75,6 @@ namespace MineZo.Client.Shared.Components
         private DotNetObjectReference<Carousel> dotNetRef;
 
         private Carousel carousel;
-        public CarouselComplexComponent(Carousel carousel) => this.carousel = carousel;
 
         public CarouselComplexComponent() { }
         public class Carousel : IDisposable

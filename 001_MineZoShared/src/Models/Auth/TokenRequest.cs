@@ -1,6 +1,6 @@
-namespace MineZo.Client.Dtos
+namespace MineZo.Shared.Models.Auth
 {
-    public class LoginResponseDto
+    public class TokenRequest
     {
         public string AccessToken { get; set; } = null!;
         public string RefreshToken { get; set; } = null!;

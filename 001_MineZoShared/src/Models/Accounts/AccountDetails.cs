@@ -1,0 +1,13 @@
+namespace MineZo.Shared.Models.Accounts
+{
+    public sealed record AccountDetails
+    {
+        public required Guid Id { get; set; }
+        public required string Email { get; set; }
+        public required string UserName { get; set; }
+        public required string FirstName { get; set; }
+        public required string LastName { get; set; }
+        public required string DateOfBirth { get; set; }
+        public required bool IsEmailVerified { get; set; }
+    }
+}
