@@ -98,7 +98,7 @@ public partial class TierTable : ComponentBase
         public bool IsTier3Purchased { get; set; }
     }
 
-    private List<TableData>? tableContent;
+    private List<TableData> tableContent = new();
 
     protected override async Task OnInitializedAsync()
     {
