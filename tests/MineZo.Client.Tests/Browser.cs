@@ -1,4 +1,6 @@
+using System.Net.Http.Json;
 using Bunit;
+using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -6,6 +8,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using MineZo.Client.Http;
 using MineZo.Client.Initialization;
+using MineZo.Client.Interfaces;
+using MineZo.Shared.Models.Accounts;
+using MineZo.Shared.Models.Auth;
 using RallaNorApi;
 
 namespace MineZo.Client.Tests;
@@ -22,16 +27,56 @@ public sealed class Browser : IDisposable
     public Dictionary<string, string> LocalStorage { get; } = new();
     public BunitContext Page { get; private set; } = null!;
 
+    public const string Password = "Secretpass12";
+
+    static Browser() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+
     public Browser(Action<IWebHostBuilder>? configureBackend = null)
     {
         _backend = new WebApplicationFactory<BackendStore>().WithWebHostBuilder(builder => configureBackend?.Invoke(builder));
+        NewPage();
+    }
+
+    /// <summary>What the reCAPTCHA stand-in script does when its box is ticked: a one-use token from the backend stand-in.</summary>
+    public async Task<string> CaptchaTokenAsync()
+    {
+        using var client = _backend.CreateClient();
+        return (await (await client.PostAsync("recaptcha/token", null)).Content.ReadFromJsonAsync<string>())!;
+    }
+
+    public T Service<T>() where T : notnull => Page.Services.GetRequiredService<T>();
+
+    /// <summary>Signs a new user up and in through the site's own services; returns the e-mail address.</summary>
+    public async Task<string> SignUpAsync(string userName, bool verified = true, Guid? referralCode = null)
+    {
+        string email = userName + "@example.com";
+        var auth = Service<IAuthService>();
+        Assert.True(await auth.RegisterAsync(new RegistrationRequest { Email = email, Username = userName, Password = Password, ReferralCode = referralCode }));
+        if (verified)
+        {
+            string token = Backend.FindByUserName(userName)!.ConfirmationTokens.First();
+            var status = await Service<IAccountService>().ConfirmEmailAddressAsync(new ConfirmAccountEmailRequest { UserName = userName, ConfirmationToken = token });
+            Assert.Equal(System.Net.HttpStatusCode.NoContent, status);
+        }
+        Assert.True(await auth.LoginAsync(new LoginRequest { Email = email, Password = Password }));
+        return email;
     }
 
     public BackendStore Backend => _backend.Services.GetRequiredService<BackendStore>();
 
     public NavigationManager Navigation => Page.Services.GetRequiredService<NavigationManager>();
 
+    /// <summary>The address of the last navigation that reloads the site (forceLoad), which <see cref="Open"/> then stands for.</summary>
+    public string? LastFullLoad => ((BunitNavigationManager)Navigation).History.FirstOrDefault(entry => entry.Options.ForceLoad)?.Uri;
+
     public IRenderedComponent<App> Open(string relativeUrl)
+    {
+        NewPage();
+        Navigation.NavigateTo(relativeUrl);
+        return Page.Render<App>();
+    }
+
+    private void NewPage()
     {
         Page?.Dispose();
         Page = new BunitContext();
@@ -46,9 +91,6 @@ public sealed class Browser : IDisposable
         foreach (string name in new[] { HttpClientNames.Default, HttpClientNames.RallaNorProxy })
             Page.Services.AddHttpClient(name).ConfigurePrimaryHttpMessageHandler(() => _backend.Server.CreateHandler());
         Page.Services.AddScoped(_ => new HttpClient(new SiteFiles(_wwwroot)) { BaseAddress = new Uri("http://localhost/") });
-
-        Navigation.NavigateTo(relativeUrl);
-        return Page.Render<App>();
     }
 
     private bool SetItem(object key, object? value)

@@ -1,0 +1,163 @@
+using Bunit;
+using MineZo.Client.Interfaces;
+using MineZo.Client.Services;
+using MineZo.Client.Shared.Components;
+using MineZo.Client.Utilities;
+using MineZo.Shared.Models.Auth;
+
+namespace MineZo.Client.Tests;
+
+/// <summary>The account jobs, each through the real pages and services against the backend stand-in.</summary>
+public class AccountJobTests : IDisposable
+{
+    private readonly Browser _browser = new();
+
+    public void Dispose() => _browser.Dispose();
+
+    [Fact]
+    public async Task SignUpWithCaptchaRulesAndReferralGoesToRequestVerifyEmail()
+    {
+        await _browser.SignUpAsync("referrer");
+        Guid referralCode = _browser.Backend.FindByUserName("referrer")!.ReferralCode;
+        _browser.LocalStorage.Clear();
+
+        var page = _browser.Open("/signup?referral=" + referralCode);
+        page.Find("#email-input").Input("newbie@example");
+        Assert.True(page.Find("button[type=submit]").HasAttribute("disabled"));
+        page.Find("#email-input").Input("newbie@example.com");
+        page.Find("button[type=submit]").Click();
+
+        var captcha = page.FindComponent<ReCAPTCHA>();
+        string token = await _browser.CaptchaTokenAsync();
+        await page.InvokeAsync(() => captcha.Instance.RecaptchaCallback(token));
+
+        page.WaitForElement("#username-input").Input("newbie");
+        page.Find("#password-input").Input("Secretpass12");
+        page.WaitForAssertion(() => Assert.Contains("newbie is valid", page.Find(".username-validation-criteria-container").TextContent));
+        Assert.Contains("You must confirm all three to continue", page.Markup);
+        Assert.True(page.Find("button[type=submit]").HasAttribute("disabled"));
+        foreach (string id in new[] { "#tempo-privacy-policy", "#tempo-terms", "#age-confirmation" })
+            page.Find(id).Change(true);
+        page.Find("button[type=submit]").Click();
+
+        page.WaitForAssertion(() => Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri));
+        var account = _browser.Backend.FindByUserName("newbie")!;
+        Assert.Equal(CryptoUtils.ToSHA256("Secretpass12"), account.PasswordHash);
+        Assert.Equal(_browser.Backend.FindByUserName("referrer")!.Id, account.ReferredBy);
+        Assert.Same(account, _browser.Backend.FindByAccessToken(_browser.LocalStorage["accessToken"]));
+    }
+
+    [Fact]
+    public async Task LogInGoesToTheReturnUrlAndTheNavMenuThenShowsTheUser()
+    {
+        string email = await _browser.SignUpAsync("loginuser");
+        _browser.LocalStorage.Clear();
+
+        var page = _browser.Open("/login?returnUrl=%2Ffounders");
+        page.Find("#email-input").Input(email);
+        page.Find("#password-input").Input("Wrongpass123");
+        page.Find("button[type=submit]").Click();
+        page.WaitForAssertion(() => Assert.Contains("The email and password combination did not work", page.Find(".login-wrapper").TextContent));
+        page.Find("#password-input").Input(Browser.Password);
+        page.Find("button[type=submit]").Click();
+        page.WaitForAssertion(() => Assert.Equal("/founders", _browser.LastFullLoad));
+
+        var home = _browser.Open("/");
+        home.WaitForAssertion(() => Assert.Contains("View Account", home.Find(".navbar-container").TextContent));
+        Assert.Contains("loginuser", home.Find(".navbar-container").TextContent);
+    }
+
+    [Fact]
+    public void ForgotPasswordModalRequestsAResetForAWellFormedEmail()
+    {
+        var page = _browser.Open("/login");
+        page.Find(".forgot-password a").Click();
+        var email = page.Find("#forgot-password-request-email-input");
+
+        email.Input("someone@");
+        Assert.Contains("Email is invalid", page.Find(".forgot-password-content-wrapper").TextContent);
+        Assert.True(page.Find(".forgot-password-content-wrapper button[type=submit]").HasAttribute("disabled"));
+
+        email.Input("someone@example.com");
+        page.Find(".forgot-password-content-wrapper button[type=submit]").Click();
+        page.WaitForAssertion(() => Assert.Contains("Request sent!", page.Find(".forgot-password-content-wrapper").TextContent));
+    }
+
+    [Fact]
+    public async Task PasswordResetWithTheIssuedTokenSetsTheNewPassword()
+    {
+        string email = await _browser.SignUpAsync("forgetful");
+        var auth = _browser.Service<IAuthService>();
+        Assert.True(await auth.RequestPasswordResetAsync(email));
+        string token = _browser.Backend.ResetTokens.Single().Key;
+
+        Assert.False(await auth.VerifyPasswordResetAsync(new VerifyPasswordResetRequest { Email = email, NewPassword = "Newpassword34", Token = "wrong" }));
+        Assert.True(await auth.VerifyPasswordResetAsync(new VerifyPasswordResetRequest { Email = email, NewPassword = "Newpassword34", Token = token }));
+
+        Assert.False(await auth.LoginAsync(new LoginRequest { Email = email, Password = Browser.Password }));
+        Assert.True(await auth.LoginAsync(new LoginRequest { Email = email, Password = "Newpassword34" }));
+    }
+
+    [Fact]
+    public async Task ConfirmationEmailIsResentFromEachPlaceThatOffersIt()
+    {
+        await _browser.SignUpAsync("resender", verified: false);
+        var tokens = _browser.Backend.FindByUserName("resender")!.ConfirmationTokens;
+
+        var page = _browser.Open("/request-verify-email");
+        page.Find(".req-verify-email-lower button").Click();
+        page.WaitForAssertion(() => Assert.Equal(2, tokens.Count));
+
+        page = _browser.Open("/account");
+        page.WaitForElement(".inline-button").Click();
+        page.WaitForAssertion(() => Assert.Equal(3, tokens.Count));
+        Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri);
+
+        page = _browser.Open("/founders");
+        page.WaitForElement(".account-notice-banner-inline-button").Click();
+        page.WaitForAssertion(() => Assert.Equal("http://localhost/request-verify-email?returnUrl=founders", _browser.Navigation.Uri));
+        Assert.Equal(4, tokens.Count);
+    }
+
+    [Fact]
+    public async Task ConfirmationLinkVerifiesOnceAndFoundersIntentGoesToTheFoundersPage()
+    {
+        await _browser.SignUpAsync("confirmer", verified: false);
+        string token = _browser.Backend.FindByUserName("confirmer")!.ConfirmationTokens.Single();
+
+        var page = _browser.Open("/verify-email?token=wrong&user=confirmer&intent=Registration");
+        page.WaitForAssertion(() => Assert.Contains("Unable to verify email", page.Find(".verify-email-container").TextContent));
+
+        page = _browser.Open($"/verify-email?token={token}&user=confirmer&intent=Registration");
+        page.WaitForAssertion(() => Assert.Contains("Success!", page.Find(".verify-email-container").TextContent));
+        Assert.True(_browser.Backend.FindByUserName("confirmer")!.IsEmailVerified);
+        Assert.False(_browser.LocalStorage.ContainsKey("accessToken"));
+
+        page = _browser.Open($"/verify-email?token={token}&user=confirmer&intent=Registration");
+        page.WaitForAssertion(() => Assert.Contains("This account has already been verified", page.Find(".verify-email-container").TextContent));
+
+        await _browser.SignUpAsync("founder", verified: false);
+        token = _browser.Backend.FindByUserName("founder")!.ConfirmationTokens.Single();
+        page = _browser.Open($"/verify-email?token={token}&user=founder&intent=foundersPack");
+        page.WaitForAssertion(() => Assert.Equal("http://localhost/founders", _browser.Navigation.Uri));
+    }
+
+    [Fact]
+    public async Task AccountPageShowsTheUserAndItsMenuScrollsToEachSection()
+    {
+        _browser.Open("/account");
+        Assert.Equal("http://localhost/login?returnUrl=account", _browser.Navigation.Uri);
+
+        string email = await _browser.SignUpAsync("viewer", verified: false);
+        var page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Equal(new[] { email, "viewer" },
+            page.FindAll(".account-main-section-fields-container input").Select(input => input.GetAttribute("value"))));
+        Assert.Contains("Your email is currently unverified.", page.Markup);
+        Assert.Contains("Please verify your email to access closed beta invites.", page.Markup);
+
+        page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Markup));
+        page.FindAll(".account-main-nav-menu button")[2].Click();
+        Assert.Equal("REFER-A-FRIEND", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
+        Assert.Single(page.FindAll("h1#REFER-A-FRIEND"));
+    }
+}
