@@ -114,7 +114,8 @@ public class AccountJobTests : IDisposable
         Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri);
 
         page = _browser.Open("/founders");
-        page.WaitForElement(".account-notice-banner-inline-button").Click();
+        page.WaitForAssertion(() => Assert.Contains("Your account must be verified!", page.Markup));
+        page.Find(".account-notice-banner-inline-button").Click();
         page.WaitForAssertion(() => Assert.Equal("http://localhost/request-verify-email?returnUrl=founders", _browser.Navigation.Uri));
         Assert.Equal(4, tokens.Count);
     }
@@ -159,5 +160,119 @@ public class AccountJobTests : IDisposable
         page.FindAll(".account-main-nav-menu button")[2].Click();
         Assert.Equal("REFER-A-FRIEND", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
         Assert.Single(page.FindAll("h1#REFER-A-FRIEND"));
+    }
+
+    [Fact]
+    public async Task UpdatePasswordFromTheAccountDetailsReplacesTheOldPassword()
+    {
+        string email = await _browser.SignUpAsync("updater");
+        var page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Markup));
+        page.Find(".account-main-section-fields-container .cta-button").Click();
+
+        page.Find("#current-password-input").Input("Wrongpass123");
+        page.Find("#new-password-input").Input("Newpassword34");
+        page.Find(".account-main-section-fields-container .cta-button").Click();
+        page.WaitForAssertion(() => Assert.Contains("Unable to update password", page.Markup));
+
+        page.Find("#current-password-input").Input(Browser.Password);
+        page.Find(".account-main-section-fields-container .cta-button").Click();
+        page.WaitForAssertion(() => Assert.Contains("Your password has been updated.", page.Markup));
+        var auth = _browser.Service<IAuthService>();
+        Assert.False(await auth.LoginAsync(new LoginRequest { Email = email, Password = Browser.Password }));
+        Assert.True(await auth.LoginAsync(new LoginRequest { Email = email, Password = "Newpassword34" }));
+
+        page.Find("button.inline-button").Click();
+        Assert.Contains("REFER-A-FRIEND", page.Find(".account-main-nav-menu").TextContent);
+    }
+
+    [Fact]
+    public async Task ReferAFriendShowsTheLinkAndTheFriendsWhoSignedUpThroughIt()
+    {
+        string email = await _browser.SignUpAsync("referrer");
+        Guid referralCode = _browser.Backend.FindByUserName("referrer")!.ReferralCode;
+        for (int i = 1; i <= 11; i++)
+            await _browser.SignUpAsync("friend" + i, referralCode: referralCode);
+        await _browser.SignUpAsync("latecomer", verified: false, referralCode: referralCode);
+        await _browser.Service<IAuthService>().LoginAsync(new LoginRequest { Email = email, Password = Browser.Password });
+
+        var page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Contains("latecomer", page.Find(".account-main-section:has(#REFER-A-FRIEND)").TextContent));
+        var section = page.Find(".account-main-section:has(#REFER-A-FRIEND)");
+        Assert.Equal("http://localhost/signup?referral=" + referralCode, section.QuerySelector("input")!.GetAttribute("value"));
+        Assert.Contains("width: 100%", section.QuerySelector(".referral-progress-fill")!.GetAttribute("style"));
+        Assert.Equal(10, section.QuerySelectorAll(".referrals-names-container:not(.virtualize-container) .referral-name").Count(name => name.TextContent.StartsWith("friend")));
+
+        section.QuerySelector(".referrals-names-additional")!.Click();
+        var modal = page.Find(".modal-parent-wrapper:has(.referrals-names-modal)");
+        Assert.Contains("display: flex", modal.GetAttribute("style"));
+        Assert.Contains("friend11", modal.TextContent);
+    }
+
+    [Fact]
+    public async Task ClosedBetaCodeFromAPaidPurchaseIsClaimedOnceByAFriend()
+    {
+        await _browser.SignUpAsync("buyer");
+        var purchase = await _browser.Service<IPurchaseService>().PurchaseTierAsync(TierType.Tier1, "US");
+        _browser.Backend.MarkPaid(Guid.Parse(purchase.PurchaseId));
+        string code = _browser.Backend.InviteCodes.Single().Code;
+
+        await _browser.SignUpAsync("invitee");
+        var page = _browser.Open("/account");
+        var claim = page.WaitForElement(".closed-beta-invites-field-container input");
+        foreach (var (input, message) in new[]
+        {
+            ("bad_code!", "Code must not contain invalid characters"),
+            ("UNKNOWN-CODE", "It may be invalid or already claimed."),
+        })
+        {
+            claim.Input(input);
+            page.Find(".closed-beta-invites-field-container button").Click();
+            page.WaitForAssertion(() => Assert.Contains(message, page.Find(".closed-beta-invites-error-message").TextContent));
+        }
+        claim.Input(code);
+        page.Find(".closed-beta-invites-field-container button").Click();
+        page.WaitForAssertion(() => Assert.Contains("Closed Beta access confirmed ✔", page.Markup));
+
+        await _browser.Service<IAuthService>().LoginAsync(new LoginRequest { Email = "buyer@example.com", Password = Browser.Password });
+        page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Contains("Completed invites", page.Markup));
+        Assert.Equal(new[] { "invitee", code }, page.FindAll(".closed-beta-invites-list-container input").Select(input => input.GetAttribute("value")));
+        Assert.Contains("Closed Beta access confirmed ✔", page.Markup);
+    }
+
+    [Fact]
+    public async Task RecentPurchasesShowTheThreeNewestPaidAndViewAllShowsEvery()
+    {
+        await _browser.SignUpAsync("shopper");
+        var page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Find(".account-purchases-title").ParentElement!.ParentElement!.ParentElement!.TextContent));
+
+        var purchases = _browser.Service<IPurchaseService>();
+        foreach (var tier in new[] { TierType.Tier1, TierType.Tier2, TierType.Tier3, TierType.Tier1 })
+            _browser.Backend.MarkPaid(Guid.Parse((await purchases.PurchaseTierAsync(tier, "US")).PurchaseId));
+        await purchases.PurchaseTierAsync(TierType.Tier2, "US");
+
+        page = _browser.Open("/account");
+        page.WaitForAssertion(() => Assert.Equal(new[] { "Tier 1 Founder's Pack", "Tier 3 Founder's Pack", "Tier 2 Founder's Pack" },
+            page.FindAll(".account-purchases-items-container .account-purchases-item-name").Select(name => name.TextContent)));
+        page.Find(".account-purchases-btn").Click();
+        Assert.Equal(4, page.FindAll(".account-purchases-items-container-modal .account-purchases-item").Count);
+        Assert.Contains("$99.00", page.Find(".account-purchases-items-container-modal").TextContent);
+    }
+
+    [Fact]
+    public async Task LogOutFromTheAccountPageEndsTheSession()
+    {
+        await _browser.SignUpAsync("leaver");
+        string accessToken = _browser.LocalStorage["accessToken"];
+        var page = _browser.Open("/account");
+        page.WaitForElements(".account-main-nav-menu button").Single(b => b.TextContent == "LOGOUT").Click();
+
+        page.WaitForAssertion(() => Assert.Equal("/", _browser.LastFullLoad));
+        Assert.Empty(_browser.LocalStorage);
+        Assert.Null(_browser.Backend.FindByAccessToken(accessToken));
+        var home = _browser.Open("/");
+        Assert.Contains("Log In", home.Find(".navbar-container").TextContent);
     }
 }
