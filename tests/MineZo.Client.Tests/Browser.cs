@@ -22,7 +22,7 @@ namespace MineZo.Client.Tests;
 public sealed class Browser : IDisposable
 {
     private readonly WebApplicationFactory<BackendStore> _backend;
-    private readonly string _wwwroot = FindWwwroot();
+    public static readonly string Wwwroot = FindWwwroot();
 
     public Dictionary<string, string> LocalStorage { get; } = new();
     public BunitContext Page { get; private set; } = null!;
@@ -85,12 +85,12 @@ public sealed class Browser : IDisposable
         Page.JSInterop.SetupVoid("localStorage.setItem", call => SetItem(call.Arguments[0]!, call.Arguments[1])).SetVoidResult();
         Page.JSInterop.SetupVoid("localStorage.removeItem", call => LocalStorage.Remove((string)call.Arguments[0]!) || true).SetVoidResult();
 
-        var configuration = new ConfigurationBuilder().AddJsonFile(Path.Combine(_wwwroot, "appsettings.json")).Build();
+        var configuration = new ConfigurationBuilder().AddJsonFile(Path.Combine(Wwwroot, "appsettings.json")).Build();
         Page.Services.RegisterServices();
         Program.AddSiteServices(Page.Services, configuration, "http://localhost/");
         foreach (string name in new[] { HttpClientNames.Default, HttpClientNames.RallaNorProxy })
             Page.Services.AddHttpClient(name).ConfigurePrimaryHttpMessageHandler(() => _backend.Server.CreateHandler());
-        Page.Services.AddScoped(_ => new HttpClient(new SiteFiles(_wwwroot)) { BaseAddress = new Uri("http://localhost/") });
+        Page.Services.AddScoped(_ => new HttpClient(new SiteFiles(Wwwroot)) { BaseAddress = new Uri("http://localhost/") });
     }
 
     private bool SetItem(object key, object? value)

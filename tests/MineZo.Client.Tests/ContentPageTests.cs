@@ -1,12 +1,17 @@
+using System.Text.Json;
 using Bunit;
 
 namespace MineZo.Client.Tests;
 
+/// <summary>The content pages, rendered through the router and layout from the site's own data files.</summary>
 public class ContentPageTests : IDisposable
 {
     private readonly Browser _browser = new();
 
     public void Dispose() => _browser.Dispose();
+
+    private static JsonElement DataFile(string name) =>
+        JsonDocument.Parse(File.ReadAllText(Path.Combine(Browser.Wwwroot, "data", name))).RootElement;
 
     [Fact]
     public void TermsPageRendersTheMarkdownItLoadsInsideTheLayout()
@@ -15,6 +20,71 @@ public class ContentPageTests : IDisposable
 
         page.WaitForAssertion(() => Assert.Contains("Acceptance of these terms", page.Find(".terms-and-conditions-markdown-display-container h2").TextContent));
         Assert.Contains("Log In", page.Find(".navbar-container").TextContent);
-        Assert.NotEmpty(page.FindAll("footer, .footer-container"));
+        Assert.Single(page.FindAll("footer .footer-container"));
+    }
+
+    [Fact]
+    public void FaqListsEveryQuestionOfItsDataFileAndAQuestionScrollsToItsAnswer()
+    {
+        var page = _browser.Open("/faq");
+
+        var questions = DataFile("faq.json").EnumerateArray().SelectMany(section => section.GetProperty("items").EnumerateArray())
+            .Select(item => item.GetProperty("question").GetString()).ToList();
+        page.WaitForAssertion(() => Assert.Equal(questions, page.FindAll(".faq-item h2").Select(h2 => h2.TextContent)));
+        Assert.Equal(questions, page.FindAll(".faq-answers-item h2").Select(h2 => h2.TextContent));
+
+        page.FindAll(".faq-item")[3].Click();
+        Assert.Equal("1-Account", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
+        Assert.Single(page.FindAll(".faq-answers-item[id='1-Account']"));
+    }
+
+    [Theory]
+    [InlineData("/press", "pressData.json")]
+    [InlineData("/community", "communityData.json")]
+    public void DownloadsPageShowsEveryItemOfItsDataFile(string path, string dataFile)
+    {
+        var page = _browser.Open(path);
+
+        var items = DataFile(dataFile).EnumerateArray().SelectMany(section => section.GetProperty("Items").EnumerateArray()).ToList();
+        page.WaitForAssertion(() => Assert.All(items, item => Assert.Contains(item.GetProperty("Name").GetString()!, page.Markup)));
+        foreach (string link in items.SelectMany(item => item.GetProperty("DownloadLinks").EnumerateObject()).Select(link => link.Value.GetString()!))
+            Assert.Single(page.FindAll($"a[href='{link}']"));
+    }
+
+    [Fact]
+    public void TierTableTicksEachTierThatListsAContent()
+    {
+        var page = _browser.Open("/founders");
+
+        page.WaitForAssertion(() => Assert.Contains("Vinyl:", page.Find("#section-compare").TextContent));
+        var ticks = page.FindAll("#section-compare .row").Skip(2).ToDictionary(
+            row => row.QuerySelector(".tier-information-heading")!.TextContent.TrimEnd(':'),
+            row => string.Concat(row.QuerySelectorAll(".cell.center").Select(cell => cell.QuerySelector(".checkmark") == null ? '-' : 'x')));
+        Assert.Equal(new Dictionary<string, string>
+        {
+            ["Title"] = "xxx", ["Card Back"] = "xxx", ["Board"] = "-xx", ["Album"] = "--x", ["Vinyl"] = "--x"
+        }, ticks);
+    }
+
+    [Fact]
+    public void HomeTrailerThumbnailOpensTheVideoModal()
+    {
+        var page = _browser.Open("/");
+
+        var thumbnail = page.FindAll("img[alt='YouTube Video Thumbnail']")[0];
+        string videoId = thumbnail.GetAttribute("src")!.Split('/')[4];
+        thumbnail.Click();
+        var modal = page.Find($".modal-parent-wrapper:has(iframe[src='https://www.youtube.com/embed/{videoId}'])");
+        Assert.Contains("display: flex", modal.GetAttribute("style"));
+    }
+
+    [Fact]
+    public void GamePageStartsItsCarouselAndUnknownPathsShowTheNotFoundPage()
+    {
+        _browser.Open("/game");
+        Assert.Contains(_browser.Page.JSInterop.Invocations["initPassiveCarousel"], call => call.Arguments[2] is 3800 && call.Arguments[4] is "fade");
+
+        var page = _browser.Open("/no-such-page");
+        Assert.Contains("Page not found!", page.Markup);
     }
 }
