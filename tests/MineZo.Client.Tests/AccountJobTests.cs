@@ -108,12 +108,12 @@ public class AccountJobTests : IDisposable
         page.Find(".req-verify-email-lower button").Click();
         page.WaitForAssertion(() => Assert.Equal(2, tokens.Count));
 
-        page = _browser.Open("/account");
+        page = _browser.OpenLoaded("/account");
         page.WaitForElement(".inline-button").Click();
-        page.WaitForAssertion(() => Assert.Equal(3, tokens.Count));
-        Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri);
+        page.WaitForAssertion(() => Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri));
+        Assert.Equal(3, tokens.Count);
 
-        page = _browser.Open("/founders");
+        page = _browser.OpenLoaded("/founders");
         page.WaitForAssertion(() => Assert.Contains("Your account must be verified!", page.Markup));
         page.Find(".account-notice-banner-inline-button").Click();
         page.WaitForAssertion(() => Assert.Equal("http://localhost/request-verify-email?returnUrl=founders", _browser.Navigation.Uri));
@@ -146,17 +146,15 @@ public class AccountJobTests : IDisposable
     [Fact]
     public async Task AccountPageShowsTheUserAndItsMenuScrollsToEachSection()
     {
-        _browser.Open("/account");
-        Assert.Equal("http://localhost/login?returnUrl=account", _browser.Navigation.Uri);
+        _browser.Open("/account").WaitForAssertion(() => Assert.Equal("http://localhost/login?returnUrl=account", _browser.Navigation.Uri));
 
         string email = await _browser.SignUpAsync("viewer", verified: false);
-        var page = _browser.Open("/account");
+        var page = _browser.OpenLoaded("/account");
         page.WaitForAssertion(() => Assert.Equal(new[] { email, "viewer" },
             page.FindAll(".account-main-section-fields-container input").Select(input => input.GetAttribute("value"))));
         Assert.Contains("Your email is currently unverified.", page.Markup);
         Assert.Contains("Please verify your email to access closed beta invites.", page.Markup);
 
-        page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Markup));
         page.FindAll(".account-main-nav-menu button")[2].Click();
         Assert.Equal("REFER-A-FRIEND", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
         Assert.Single(page.FindAll("h1#REFER-A-FRIEND"));
@@ -166,8 +164,7 @@ public class AccountJobTests : IDisposable
     public async Task UpdatePasswordFromTheAccountDetailsReplacesTheOldPassword()
     {
         string email = await _browser.SignUpAsync("updater");
-        var page = _browser.Open("/account");
-        page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Markup));
+        var page = _browser.OpenLoaded("/account");
         page.Find(".account-main-section-fields-container .cta-button").Click();
 
         page.Find("#current-password-input").Input("Wrongpass123");
@@ -196,7 +193,7 @@ public class AccountJobTests : IDisposable
         await _browser.SignUpAsync("latecomer", verified: false, referralCode: referralCode);
         await _browser.Service<IAuthService>().LoginAsync(new LoginRequest { Email = email, Password = Browser.Password });
 
-        var page = _browser.Open("/account");
+        var page = _browser.OpenLoaded("/account");
         page.WaitForAssertion(() => Assert.Contains("latecomer", page.Find(".account-main-section:has(#REFER-A-FRIEND)").TextContent));
         var section = page.Find(".account-main-section:has(#REFER-A-FRIEND)");
         Assert.Equal("http://localhost/signup?referral=" + referralCode, section.QuerySelector("input")!.GetAttribute("value"));
@@ -218,8 +215,8 @@ public class AccountJobTests : IDisposable
         string code = _browser.Backend.InviteCodes.Single().Code;
 
         await _browser.SignUpAsync("invitee");
-        var page = _browser.Open("/account");
-        var claim = page.WaitForElement(".closed-beta-invites-field-container input");
+        var page = _browser.OpenLoaded("/account");
+        var claim = page.Find(".closed-beta-invites-field-container input");
         foreach (var (input, message) in new[]
         {
             ("bad_code!", "Code must not contain invalid characters"),
@@ -235,7 +232,7 @@ public class AccountJobTests : IDisposable
         page.WaitForAssertion(() => Assert.Contains("Closed Beta access confirmed ✔", page.Markup));
 
         await _browser.Service<IAuthService>().LoginAsync(new LoginRequest { Email = "buyer@example.com", Password = Browser.Password });
-        page = _browser.Open("/account");
+        page = _browser.OpenLoaded("/account");
         page.WaitForAssertion(() => Assert.Contains("Completed invites", page.Markup));
         Assert.Equal(new[] { "invitee", code }, page.FindAll(".closed-beta-invites-list-container input").Select(input => input.GetAttribute("value")));
         Assert.Contains("Closed Beta access confirmed ✔", page.Markup);
@@ -245,7 +242,7 @@ public class AccountJobTests : IDisposable
     public async Task RecentPurchasesShowTheThreeNewestPaidAndViewAllShowsEvery()
     {
         await _browser.SignUpAsync("shopper");
-        var page = _browser.Open("/account");
+        var page = _browser.OpenLoaded("/account");
         page.WaitForAssertion(() => Assert.Contains("No purchases to display.", page.Find(".account-purchases-title").ParentElement!.ParentElement!.ParentElement!.TextContent));
 
         var purchases = _browser.Service<IPurchaseService>();
@@ -253,7 +250,7 @@ public class AccountJobTests : IDisposable
             _browser.Backend.MarkPaid(Guid.Parse((await purchases.PurchaseTierAsync(tier, "US")).PurchaseId));
         await purchases.PurchaseTierAsync(TierType.Tier2, "US");
 
-        page = _browser.Open("/account");
+        page = _browser.OpenLoaded("/account");
         page.WaitForAssertion(() => Assert.Equal(new[] { "Tier 1 Founder's Pack", "Tier 3 Founder's Pack", "Tier 2 Founder's Pack" },
             page.FindAll(".account-purchases-items-container .account-purchases-item-name").Select(name => name.TextContent)));
         page.Find(".account-purchases-btn").Click();
@@ -266,8 +263,8 @@ public class AccountJobTests : IDisposable
     {
         await _browser.SignUpAsync("leaver");
         string accessToken = _browser.LocalStorage["accessToken"];
-        var page = _browser.Open("/account");
-        page.WaitForElements(".account-main-nav-menu button").Single(b => b.TextContent == "LOGOUT").Click();
+        var page = _browser.OpenLoaded("/account");
+        page.FindAll(".account-main-nav-menu button").Single(b => b.TextContent == "LOGOUT").Click();
 
         page.WaitForAssertion(() => Assert.Equal("/", _browser.LastFullLoad));
         Assert.Empty(_browser.LocalStorage);

@@ -77,8 +77,7 @@ public class AccountRuleTests : IDisposable
     [Fact]
     public async Task LoginRefusesAMalformedEmailAndAForeignReturnUrl()
     {
-        _browser.Open("/authentication/login");
-        Assert.Equal("http://localhost/login", _browser.Navigation.Uri);
+        _browser.Open("/authentication/login").WaitForAssertion(() => Assert.Equal("http://localhost/login", _browser.Navigation.Uri));
 
         string email = await _browser.SignUpAsync("traveller");
         _browser.LocalStorage.Clear();

@@ -76,6 +76,14 @@ public sealed class Browser : IDisposable
         return Page.Render<App>();
     }
 
+    /// <summary>Opens the page and waits until it has loaded, when no spinner is left, before a user would click.</summary>
+    public IRenderedComponent<App> OpenLoaded(string relativeUrl)
+    {
+        var page = Open(relativeUrl);
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll(".spinner-border")));
+        return page;
+    }
+
     private void NewPage()
     {
         Page?.Dispose();

@@ -74,8 +74,8 @@ public class ContentPageTests : IDisposable
         var thumbnail = page.FindAll("img[alt='YouTube Video Thumbnail']")[0];
         string videoId = thumbnail.GetAttribute("src")!.Split('/')[4];
         thumbnail.Click();
-        var modal = page.Find($".modal-parent-wrapper:has(iframe[src='https://www.youtube.com/embed/{videoId}'])");
-        Assert.Contains("display: flex", modal.GetAttribute("style"));
+        page.WaitForAssertion(() => Assert.Contains("display: flex",
+            page.Find($".modal-parent-wrapper:has(iframe[src='https://www.youtube.com/embed/{videoId}'])").GetAttribute("style")));
     }
 
     [Fact]
