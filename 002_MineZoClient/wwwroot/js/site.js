@@ -59,7 +59,6 @@ window.goToSlide = (dotNetRef, index, elementId) => showSlide(elementId, index);
 
 window.initPassiveCarousel = (dotNetRef, elementId, intervalMs, slideCount, transitionStyle) => {
     window.stopSlideInterval(elementId);
-    document.getElementById(elementId)?.classList.add('carousel-' + transitionStyle);
     const intervalId = setInterval(() => {
         if (!document.getElementById(elementId)) {
             window.stopSlideInterval(elementId);
