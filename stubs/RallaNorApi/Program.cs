@@ -33,7 +33,7 @@ StoredAccount? Caller(HttpRequest request)
     return header.StartsWith("Bearer ") ? store.FindByAccessToken(header["Bearer ".Length..]) : null;
 }
 
-object Tokens((string AccessToken, string RefreshToken) pair) =>
+TokenRequest Tokens((string AccessToken, string RefreshToken) pair) =>
     new TokenRequest { AccessToken = pair.AccessToken, RefreshToken = pair.RefreshToken };
 
 void SendConfirmation(StoredAccount account)
