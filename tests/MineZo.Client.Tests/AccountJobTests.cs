@@ -27,7 +27,7 @@ public class AccountJobTests : IDisposable
         page.Find("#email-input").Input("newbie@example.com");
         page.Find("button[type=submit]").Click();
 
-        var captcha = page.FindComponent<ReCAPTCHA>();
+        var captcha = page.WaitForComponent<ReCAPTCHA>();
         string token = await _browser.CaptchaTokenAsync();
         await page.InvokeAsync(() => captcha.Instance.RecaptchaCallback(token));
 
@@ -72,7 +72,7 @@ public class AccountJobTests : IDisposable
     {
         var page = _browser.Open("/login");
         page.Find(".forgot-password a").Click();
-        var email = page.Find("#forgot-password-request-email-input");
+        var email = page.WaitForElement("#forgot-password-request-email-input");
 
         email.Input("someone@");
         Assert.Contains("Email is invalid", page.Find(".forgot-password-content-wrapper").TextContent);
@@ -156,7 +156,7 @@ public class AccountJobTests : IDisposable
         Assert.Contains("Please verify your email to access closed beta invites.", page.Markup);
 
         page.FindAll(".account-main-nav-menu button")[2].Click();
-        Assert.Equal("REFER-A-FRIEND", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
+        page.WaitForAssertion(() => Assert.Equal("REFER-A-FRIEND", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]));
         Assert.Single(page.FindAll("h1#REFER-A-FRIEND"));
     }
 
@@ -165,9 +165,9 @@ public class AccountJobTests : IDisposable
     {
         string email = await _browser.SignUpAsync("updater");
         var page = _browser.OpenLoaded("/account");
-        page.Find(".account-main-section-fields-container .cta-button").Click();
+        page.WaitForElement(".account-main-section-fields-container .cta-button").Click();
 
-        page.Find("#current-password-input").Input("Wrongpass123");
+        page.WaitForElement("#current-password-input").Input("Wrongpass123");
         page.Find("#new-password-input").Input("Newpassword34");
         page.Find(".account-main-section-fields-container .cta-button").Click();
         page.WaitForAssertion(() => Assert.Contains("Unable to update password", page.Markup));
@@ -180,7 +180,7 @@ public class AccountJobTests : IDisposable
         Assert.True(await auth.LoginAsync(new LoginRequest { Email = email, Password = "Newpassword34" }));
 
         page.Find("button.inline-button").Click();
-        Assert.Contains("REFER-A-FRIEND", page.Find(".account-main-nav-menu").TextContent);
+        page.WaitForAssertion(() => Assert.Contains("REFER-A-FRIEND", page.Find(".account-main-nav-menu").TextContent));
     }
 
     [Fact]
@@ -201,9 +201,8 @@ public class AccountJobTests : IDisposable
         Assert.Equal(10, section.QuerySelectorAll(".referrals-names-container:not(.virtualize-container) .referral-name").Count(name => name.TextContent.StartsWith("friend")));
 
         section.QuerySelector(".referrals-names-additional")!.Click();
-        var modal = page.Find(".modal-parent-wrapper:has(.referrals-names-modal)");
-        Assert.Contains("display: flex", modal.GetAttribute("style"));
-        Assert.Contains("friend11", modal.TextContent);
+        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".modal-parent-wrapper:has(.referrals-names-modal)").GetAttribute("style")));
+        Assert.Contains("friend11", page.Find(".modal-parent-wrapper:has(.referrals-names-modal)").TextContent);
     }
 
     [Fact]
@@ -216,7 +215,7 @@ public class AccountJobTests : IDisposable
 
         await _browser.SignUpAsync("invitee");
         var page = _browser.OpenLoaded("/account");
-        var claim = page.Find(".closed-beta-invites-field-container input");
+        var claim = page.WaitForElement(".closed-beta-invites-field-container input");
         foreach (var (input, message) in new[]
         {
             ("bad_code!", "Code must not contain invalid characters"),
@@ -254,7 +253,7 @@ public class AccountJobTests : IDisposable
         page.WaitForAssertion(() => Assert.Equal(new[] { "Tier 1 Founder's Pack", "Tier 3 Founder's Pack", "Tier 2 Founder's Pack" },
             page.FindAll(".account-purchases-items-container .account-purchases-item-name").Select(name => name.TextContent)));
         page.Find(".account-purchases-btn").Click();
-        Assert.Equal(4, page.FindAll(".account-purchases-items-container-modal .account-purchases-item").Count);
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".account-purchases-items-container-modal .account-purchases-item").Count));
         Assert.Contains("$99.00", page.Find(".account-purchases-items-container-modal").TextContent);
     }
 

@@ -34,7 +34,7 @@ public class ContentPageTests : IDisposable
         Assert.Equal(questions, page.FindAll(".faq-answers-item h2").Select(h2 => h2.TextContent));
 
         page.FindAll(".faq-item")[3].Click();
-        Assert.Equal("1-Account", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]);
+        page.WaitForAssertion(() => Assert.Equal("1-Account", _browser.Page.JSInterop.VerifyInvoke("scrollToTarget").Arguments[0]));
         Assert.Single(page.FindAll(".faq-answers-item[id='1-Account']"));
     }
 

@@ -56,8 +56,8 @@ public class FoundersAndDownloadTests : IDisposable
         page.WaitForAssertion(() => Assert.Equal(33, OpenedCheckout().Pack.Price));
 
         Buy(page, 3);
+        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".founders-pack-purchase-main > .modal-parent-wrapper").GetAttribute("style")));
         var shipping = page.Find(".founders-pack-purchase-main > .modal-parent-wrapper");
-        Assert.Contains("display: flex", shipping.GetAttribute("style"));
         Assert.Contains("Physical Vinyl Almost Sold Out!", page.Markup);
         shipping.QuerySelector("#shipping-country-select")!.Change("DE");
         page.Find(".founders-pack-purchase-main > .modal-parent-wrapper .cta-button").Click();
@@ -76,6 +76,7 @@ public class FoundersAndDownloadTests : IDisposable
 
         page.WaitForAssertion(() => Assert.Contains("Physical Vinyl Sold Out!", page.Markup));
         Buy(page, 3);
+        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".founders-pack-purchase-main > .modal-parent-wrapper").GetAttribute("style")));
         var shipping = page.Find(".founders-pack-purchase-main > .modal-parent-wrapper");
         Assert.Empty(shipping.QuerySelectorAll("#shipping-country-select"));
         Assert.Contains("the physical vinyl for the first 5,000 Tier 3 orders is sold out", shipping.TextContent);
