@@ -218,7 +218,7 @@ namespace MineZo.Client.Pages
                 
                 // An error response is returned.
                 default:
-                    Logger.LogError(new AuthenticationException(), "Error confirming email verification");
+                    Logger.LogError("Error confirming email verification");
                     break;
             }
         }
