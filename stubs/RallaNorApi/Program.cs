@@ -7,12 +7,14 @@ using MineZo.Shared.Models.Auth;
 using MineZo.Shared.Models.Captcha;
 using MineZo.Shared.Models.Cdn;
 using MineZo.Shared.Models.FoundersPack;
+using MineZo.Shared.Validation;
 using MineZo.Shared.Validation.BetaInvites;
 using RallaNorApi;
 
 var builder = WebApplication.CreateBuilder(args);
 string siteOrigin = builder.Configuration["SiteOrigin"]!;
 builder.Services.AddSingleton<BackendStore>();
+builder.Services.AddSingleton<IProfanityChecker, ProfanityChecker>();
 builder.Services.AddCors(options => options.AddDefaultPolicy(policy =>
     policy.WithOrigins(siteOrigin).WithHeaders("Authorization", "Content-Type").AllowAnyMethod()));
 
@@ -87,9 +89,9 @@ app.MapPost("api/auth/refreshtokens", (TokenRequest request) => Locked(() =>
         ? Results.Ok(Tokens(store.StartSession(accountId)))
         : Results.Unauthorized()));
 
-app.MapGet("api/auth/isgamertagunique", (string? gamerTag) => Locked(() =>
+app.MapGet("api/auth/isgamertagunique", (string? gamerTag, IProfanityChecker profanityChecker) => Locked(() =>
     string.IsNullOrWhiteSpace(gamerTag) ? Results.BadRequest()
-    : store.FindByUserName(gamerTag) == null ? Results.Ok()
+    : store.FindByUserName(gamerTag) == null && !profanityChecker.IsProfanity(gamerTag) ? Results.Ok()
     : Results.Conflict()));
 
 app.MapPost("api/auth/resetpassword", ([Microsoft.AspNetCore.Mvc.FromBody] string email) => Locked(() =>

@@ -5,6 +5,7 @@ using MineZo.Client.Shared.Components;
 using MineZo.Client.Utilities;
 using MineZo.Shared.Models.Accounts;
 using MineZo.Shared.Models.Captcha;
+using MineZo.Shared.Validation;
 using MineZo.Shared.Validation.BetaInvites;
 using MineZo.Shared.Validation.UserName;
 
@@ -26,7 +27,19 @@ public class AccountRuleTests : IDisposable
         Assert.Equal((false, "Username length must be between 2 and 13 characters"), await rules.ValidateIdentityUserNameAsync("fourteen-chars"));
         Assert.Equal((false, "Username must not contain invalid characters"), await rules.ValidateIdentityUserNameAsync("bad name"));
         Assert.Equal((false, "Username is invalid or unavailable"), await rules.ValidateIdentityUserNameAsync("TAKEN"));
+        Assert.Equal((false, "Username is invalid or unavailable"), await rules.ValidateIdentityUserNameAsync("xXShitXx"));
         Assert.Equal((true, "free_1.name-x is valid"), await rules.ValidateIdentityUserNameAsync("free_1.name-x"));
+    }
+
+    [Fact]
+    public void ProfanityCheckerReadsItsShippedTermLists()
+    {
+        var checker = new ProfanityChecker();
+
+        Assert.True(checker.IsProfanity("ASS"));
+        Assert.True(checker.IsProfanity("xXShitXx"));
+        Assert.True(checker.IsProfanity("Mo.ther.fu.cker"));
+        Assert.False(checker.IsProfanity("Classic"));
     }
 
     [Fact]
@@ -85,7 +98,7 @@ public class AccountRuleTests : IDisposable
         page.Find("#email-input").Input("traveller@example");
         page.Find("#password-input").Input(Browser.Password);
         page.Find("button[type=submit]").Click();
-        Assert.Contains("Email is invalid. Please check for typos.", page.Find(".login-wrapper").TextContent);
+        page.WaitForAssertion(() => Assert.Contains("Email is invalid. Please check for typos.", page.Find(".login-wrapper").TextContent));
 
         page.Find("#email-input").Input(email);
         page.Find("button[type=submit]").Click();
