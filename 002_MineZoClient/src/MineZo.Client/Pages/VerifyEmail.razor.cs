@@ -1,5 +1,4 @@
 using System.Net;
-using System.Security.Authentication;
 using MineZo.Client.Interfaces;
 using MineZo.Client.Models;
 using MineZo.Client.Services;
