@@ -1,3 +1,4 @@
+using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Hosting;
 using MineZo.Client.Interfaces;
@@ -38,6 +39,14 @@ public class FoundersAndDownloadTests : IDisposable
         page.FindAll(".tier-information .cta-button")[tier - 1].Click();
     }
 
+    /// <summary>The tier 3 shipping screen, once the buy has opened it.</summary>
+    private static IElement OpenedShippingScreen(IRenderedComponent<App> page)
+    {
+        const string shippingScreen = ".founders-pack-purchase-main > .modal-parent-wrapper";
+        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(shippingScreen).GetAttribute("style")));
+        return page.Find(shippingScreen);
+    }
+
     [Fact]
     public async Task FoundersPageSellsEachTierToAVerifiedUserOnly()
     {
@@ -56,8 +65,7 @@ public class FoundersAndDownloadTests : IDisposable
         page.WaitForAssertion(() => Assert.Equal(33, OpenedCheckout().Pack.Price));
 
         Buy(page, 3);
-        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".founders-pack-purchase-main > .modal-parent-wrapper").GetAttribute("style")));
-        var shipping = page.Find(".founders-pack-purchase-main > .modal-parent-wrapper");
+        var shipping = OpenedShippingScreen(page);
         Assert.Contains("Physical Vinyl Almost Sold Out!", page.Markup);
         shipping.QuerySelector("#shipping-country-select")!.Change("DE");
         page.Find(".founders-pack-purchase-main > .modal-parent-wrapper .cta-button").Click();
@@ -76,8 +84,7 @@ public class FoundersAndDownloadTests : IDisposable
 
         page.WaitForAssertion(() => Assert.Contains("Physical Vinyl Sold Out!", page.Markup));
         Buy(page, 3);
-        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".founders-pack-purchase-main > .modal-parent-wrapper").GetAttribute("style")));
-        var shipping = page.Find(".founders-pack-purchase-main > .modal-parent-wrapper");
+        var shipping = OpenedShippingScreen(page);
         Assert.Empty(shipping.QuerySelectorAll("#shipping-country-select"));
         Assert.Contains("the physical vinyl for the first 5,000 Tier 3 orders is sold out", shipping.TextContent);
         shipping.QuerySelector(".cta-button")!.Click();
