@@ -15,7 +15,7 @@ public class AccountJobTests : IDisposable
     public void Dispose() => _browser.Dispose();
 
     [Fact]
-    public async Task SignUpWithCaptchaRulesAndReferralGoesToRequestVerifyEmail()
+    public async Task SignUpWithCaptchaRulesAndReferralGoesToRequestVerifyEmailSignedIn()
     {
         await _browser.SignUpAsync("referrer");
         Guid referralCode = _browser.Backend.FindByUserName("referrer")!.ReferralCode;
@@ -45,6 +45,10 @@ public class AccountJobTests : IDisposable
         Assert.Equal(CryptoUtils.ToSHA256("Secretpass12"), account.PasswordHash);
         Assert.Equal(_browser.Backend.FindByUserName("referrer")!.Id, account.ReferredBy);
         Assert.Same(account, _browser.Backend.FindByAccessToken(_browser.LocalStorage["accessToken"]));
+
+        page.WaitForElement(".req-verify-email-lower button").Click();
+        page.WaitForAssertion(() => Assert.Equal(2, account.ConfirmationTokens.Count));
+        Assert.Equal("http://localhost/request-verify-email", _browser.Navigation.Uri);
     }
 
     [Fact]

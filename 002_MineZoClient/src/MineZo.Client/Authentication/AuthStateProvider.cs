@@ -145,6 +145,7 @@ namespace MineZo.Client.Authentication
 
                 if (tokens == null || string.IsNullOrEmpty(tokens.AccessToken) || string.IsNullOrEmpty(tokens.RefreshToken))
                 {
+                    _refreshTokensAttempted = false;
                     return string.Empty;
                 }
 
