@@ -205,8 +205,9 @@ public class AccountJobTests : IDisposable
         Assert.Equal(10, section.QuerySelectorAll(".referrals-names-container:not(.virtualize-container) .referral-name").Count(name => name.TextContent.StartsWith("friend")));
 
         section.QuerySelector(".referrals-names-additional")!.Click();
-        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(".modal-parent-wrapper:has(.referrals-names-modal)").GetAttribute("style")));
-        Assert.Contains("friend11", page.Find(".modal-parent-wrapper:has(.referrals-names-modal)").TextContent);
+        const string referralsModal = ".modal-parent-wrapper:has(.referrals-names-modal)";
+        page.WaitForAssertion(() => Assert.Contains("display: flex", page.Find(referralsModal).GetAttribute("style")));
+        Assert.Contains("friend11", page.Find(referralsModal).TextContent);
     }
 
     [Fact]
