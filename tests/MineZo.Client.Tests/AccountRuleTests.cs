@@ -1,6 +1,12 @@
 using System.Net;
+using System.Net.WebSockets;
+using System.Text;
 using Bunit;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using MineZo.Client.Interfaces;
+using MineZo.Client.Security;
+using MineZo.Client.Services;
 using MineZo.Client.Shared.Components;
 using MineZo.Client.Utilities;
 using MineZo.Shared.Models.Accounts;
@@ -144,5 +150,38 @@ public class AccountRuleTests : IDisposable
         _browser.LocalStorage.Clear();
         Assert.Null(await accounts.GetAccountInfoAsync());
         Assert.False(await accounts.SendConfirmEmailAddressAsync());
+    }
+
+    [Fact]
+    public async Task TokenClaimsAreReadFromAUrlSafePayload()
+    {
+        // {"name":"???>>>"}: its base64url form holds '_' and '-'
+        _browser.Page.JSInterop.Setup<string>("sessionStorage.getItem", "accessToken").SetResult("header.eyJuYW1lIjoiPz8_Pj4-In0.signature");
+        var provider = new CustomAuthenticationStateProvider(_browser.Page.JSInterop.JSRuntime, new HttpClient());
+
+        var state = await provider.GetAuthenticationStateAsync();
+
+        Assert.Equal("???>>>", state.User.FindFirst("name")!.Value);
+    }
+
+    [Fact]
+    public async Task WebSocketMessageIsReceivedWhole()
+    {
+        string text = string.Concat(Enumerable.Repeat("Bazaar é ", 300));
+        await using var server = WebApplication.Create();
+        server.Urls.Add("http://127.0.0.1:0");
+        server.UseWebSockets();
+        server.Run(async context =>
+        {
+            using var socket = await context.WebSockets.AcceptWebSocketAsync();
+            await socket.SendAsync(Encoding.UTF8.GetBytes(text), WebSocketMessageType.Text, true, default);
+            await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, default);
+        });
+        await server.StartAsync();
+        var service = new WebSocketService();
+
+        await service.Connect(server.Urls.Single().Replace("http", "ws"), default);
+
+        Assert.Equal(text, await service.Receive(default));
     }
 }

@@ -87,4 +87,18 @@ public class ContentPageTests : IDisposable
         var page = _browser.Open("/no-such-page");
         Assert.Contains("Page not found!", page.Markup);
     }
+
+    [Theory]
+    [InlineData("/game")]
+    [InlineData("/founders")]
+    public void LeavingAPageStopsEachOfItsCarousels(string path)
+    {
+        var page = _browser.OpenLoaded(path);
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".carousel")));
+        var carousels = page.FindAll(".carousel").Select(carousel => carousel.Id).Order().ToList();
+
+        _browser.Navigation.NavigateTo("/faq");
+        page.WaitForAssertion(() => Assert.Equal(carousels,
+            _browser.Page.JSInterop.Invocations["stopSlideInterval"].Select(call => (string?)call.Arguments[0]).Order()));
+    }
 }

@@ -2,7 +2,9 @@ using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Hosting;
 using MineZo.Client.Interfaces;
+using MineZo.Client.Models;
 using MineZo.Client.Services;
+using MineZo.Client.Shared.Sections.FoundersPack;
 using MineZo.Client.Utilities;
 using RallaNorApi;
 
@@ -89,6 +91,30 @@ public class FoundersAndDownloadTests : IDisposable
         Assert.Contains("the physical vinyl for the first 5,000 Tier 3 orders is sold out", shipping.TextContent);
         shipping.QuerySelector(".cta-button")!.Click();
         page.WaitForAssertion(() => Assert.Equal((99m, false), (OpenedCheckout().Pack.Price, OpenedCheckout().Pack.RequiresAddress)));
+    }
+
+    [Fact]
+    public void FoundersPageSaysSoWhenItsPackDataCannotBeLoaded()
+    {
+        var section = _browser.Page.Render<FoundersPackMain>(parameters => parameters.Add(p => p.FoundersPacksDataPath, "/data/NoSuchFile.json"));
+
+        section.WaitForAssertion(() => Assert.Contains("Unable to load Founder's Pack data at this time.", section.Markup));
+    }
+
+    [Fact]
+    public void RewardsCarouselGoesToTheRequestedSlideOnceAndBearsNoSlides()
+    {
+        var goToSlide = _browser.Page.JSInterop.SetupVoid("goToSlide", _ => true);
+        var carousel = _browser.Page.Render<FoundersRewardsCarousel>(parameters => parameters
+            .Add(p => p.ImagePaths, ["/images/a.webp", "/images/b.webp"])
+            .Add(p => p.RequestedSlideIndex, 1));
+        carousel.WaitForAssertion(() => Assert.Equal(1, goToSlide.Invocations.Single().Arguments[1]));
+
+        carousel.Render(parameters => parameters.Add(p => p.RequestedSlideIndex, 1));
+        Assert.Single(goToSlide.Invocations);
+
+        var empty = _browser.Page.Render<FoundersRewardsCarousel>(parameters => parameters.Add(p => p.TierContents, new List<FoundersPackTierContents>()));
+        empty.WaitForAssertion(() => Assert.Equal(0, goToSlide.Invocations.Last().Arguments[1]));
     }
 
     [Fact]

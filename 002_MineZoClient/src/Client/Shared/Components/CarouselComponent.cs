@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace MineZo.Client.Shared.Components
 {
-    public class CarouselComponent : ComponentBase
+    public class CarouselComponent : ComponentBase, IAsyncDisposable
     {
         // attributes
         [Parameter]
@@ -241,7 +241,7 @@ namespace MineZo.Client.Shared.Components
             await js.InvokeVoidAsync("goToSlide", dotNetRef, index, uniqueId);
         }
 
-        public async Task DisposeAsync()
+        public async ValueTask DisposeAsync()
         {
             await js.InvokeVoidAsync("stopSlideInterval", uniqueId);
             dotNetRef?.Dispose();

@@ -76,18 +76,23 @@ public partial class NewsletterSignup {
   private async void SubmitEmail() {
     string ipAddress = "https://httpstat.us/500";
 
-    HttpClient captureHttpClient = new HttpClient();
-    HttpResponseMessage httpResponse = await captureHttpClient.GetAsync(ipAddress);
-    if (httpResponse.IsSuccessStatusCode) {
-      errorMessage = "";
-      submitBtnText = "THANK YOU!";
-      emailIsSubmitted = true;
+    try {
+      using HttpClient captureHttpClient = new HttpClient();
+      using HttpResponseMessage httpResponse = await captureHttpClient.GetAsync(ipAddress);
+      if (httpResponse.IsSuccessStatusCode) {
+        errorMessage = "";
+        submitBtnText = "THANK YOU!";
+        emailIsSubmitted = true;
+      }
+      else {
+        int statusCode = (int)httpResponse.StatusCode;
+        errorMessage = statusCode + " - " + httpResponse.ReasonPhrase;
+        submitBtnText = "SUBSCRIBE";
+        emailIsSubmitted = false;
+      }
     }
-    else {
-      int statusCode = (int)httpResponse.StatusCode;
-      errorMessage = statusCode + " - " + httpResponse.ReasonPhrase;
-      submitBtnText = "SUBSCRIBE";
-      emailIsSubmitted = false;
+    catch (Exception e) {
+      errorMessage = e.Message;
     }
     submitIsDisabled = (!emailIsValid || emailIsSubmitted);
     isloading = false;

@@ -12,7 +12,7 @@ using Microsoft.JSInterop;
 
 namespace MineZo.Client.Shared.Sections.FoundersPack
 {
-    public class FoundersRewardsCarousel : ComponentBase
+    public class FoundersRewardsCarousel : ComponentBase, IAsyncDisposable
     {
         [Inject] private ILogger<FoundersRewardsCarousel> Logger { get; set; }
         [Inject] private IJSRuntime js { get; set; }
@@ -107,7 +107,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
                     if (isActive)
                     {
                         firstSlideIndex = index;
-                        slideNumber = this.MaxSlides ?? index + 1;
+                        slideNumber = index + 1;
                     }
                     else
                     {
@@ -227,6 +227,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
                         }
 
                         GoToSlide(this.RequestedSlideIndex);
+                        previousRequestedSlideIndex = this.RequestedSlideIndex;
                     }
                 }
             }
@@ -353,7 +354,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
             int index = i;
 
             // Wrap the index into the slide range
-            index = index % maxSlides;
+            index = index % Math.Max(maxSlides, 1);
 
             // Circle back to the start if we've reached the end
             if (index >= maxSlides)
@@ -382,7 +383,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
             ActiveSlideIndexChanged.InvokeAsync(slideIndex);
         }
 
-        public async Task DisposeAsync()
+        public async ValueTask DisposeAsync()
         {
             await js.InvokeVoidAsync("stopSlideInterval", uniqueId);
             dotNetRef?.Dispose();

@@ -333,7 +333,14 @@ public class FoundersPackMain : ComponentBase
         isLoading = true;
         isFoundersPacksLoading = true;
 
-        foundersPacksData = await Http.GetFromJsonAsync<FoundersPackData[]>(FoundersPacksDataPath);
+        try
+        {
+            foundersPacksData = await Http.GetFromJsonAsync<FoundersPackData[]>(FoundersPacksDataPath);
+        }
+        catch (Exception ex)
+        {
+            Logger.LogError(ex, "Unable to load founders pack data");
+        }
         if (AuthStateTask != null)
         {
             ClaimsPrincipal? user = (await AuthStateTask).User;

@@ -70,6 +70,6 @@ public class
                 break;
         }
 
-        return Convert.FromBase64String(base64);
+        return Convert.FromBase64String(base64.Replace('-', '+').Replace('_', '/'));
     }
 }

@@ -31,7 +31,13 @@ public class WebSocketService
     public async Task<string> Receive(CancellationToken cancellationToken)
     {
         var buffer = new ArraySegment<byte>(new byte[1024]);
-        var result = await _webSocket.ReceiveAsync(buffer, cancellationToken);
+        using var message = new MemoryStream();
+        WebSocketReceiveResult result;
+        do
+        {
+            result = await _webSocket.ReceiveAsync(buffer, cancellationToken);
+            message.Write(buffer.AsSpan(0, result.Count));
+        } while (!result.EndOfMessage);
 
         if (buffer.Array == null)
         {
@@ -39,7 +45,7 @@ public class WebSocketService
         }
         else
         {
-        return System.Text.Encoding.UTF8.GetString(buffer.Array, 0, result.Count);
+        return System.Text.Encoding.UTF8.GetString(message.ToArray());
         }
     }
 
