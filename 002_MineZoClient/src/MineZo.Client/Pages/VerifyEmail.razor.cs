@@ -28,8 +28,8 @@ namespace MineZo.Client.Pages
         private const string REFERRAL_TEXT = "Your referral code";
         private const string ACCOUNT_LINK_TEXT = "Visit Account";
         
-        private static string FAILURE_TITLE = "Unable to verify email";
-        private static string FAILURE_TEXT = "This link may be expired or otherwise invalid." + 
+        private string FAILURE_TITLE = "Unable to verify email";
+        private string FAILURE_TEXT = "This link may be expired or otherwise invalid." + 
             "  The associated email may already be verified." +
             "  Email verification status can be seen from the account page. ";
         
@@ -117,6 +117,7 @@ namespace MineZo.Client.Pages
                     builder.AddContent(31, INSTRUCTION);
                     builder.AddContent(32, " ");
                     builder.OpenElement(33, "a");
+                    builder.AddAttribute(45, "href", "/account");
                     builder.AddContent(34, INSTRUCTION_LINK_TEXT);
                     builder.CloseElement();
                     builder.AddContent(35, ".");

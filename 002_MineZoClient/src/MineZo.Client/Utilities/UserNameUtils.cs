@@ -125,7 +125,7 @@ public class UserNameUtils
     {
         try
         {
-            _ = System.Text.Encoding.UTF8.GetBytes(input);
+            _ = new System.Text.UTF8Encoding(false, true).GetBytes(input);
             return true;
         }
         catch

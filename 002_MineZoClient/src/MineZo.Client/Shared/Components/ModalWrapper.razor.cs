@@ -84,7 +84,11 @@ public partial class ModalWrapper
 
     protected override void OnAfterRender(bool firstRender)
     {
-        if (firstRender) FirstRender = false;
+        if (firstRender)
+        {
+            FirstRender = false;
+            if (IsModalVisible) StateHasChanged();
+        }
     }
 
     private void CloseModal()

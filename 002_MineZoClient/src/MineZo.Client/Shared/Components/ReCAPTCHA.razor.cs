@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace MineZo.Client.Shared.Components;
 
-public partial class ReCAPTCHA {
+public partial class ReCAPTCHA : IDisposable {
   [Parameter]
   public string InputEmail { get; set; }
   [Parameter]
@@ -25,6 +25,7 @@ public partial class ReCAPTCHA {
   private string? errorMessage;
   private bool isLoading = true;
   private Timer? timer;
+  private DotNetObjectReference<ReCAPTCHA>? dotNetRef;
 
   protected override async Task OnAfterRenderAsync(bool firstRender) {
     if (firstRender) {
@@ -37,7 +38,7 @@ public partial class ReCAPTCHA {
       await InitializeRecaptcha(siteKey);
     }
     if (isLoading) {
-      timer = new Timer(HideSpinner, null, 600, Timeout.Infinite);
+      timer ??= new Timer(HideSpinner, null, 600, Timeout.Infinite);
     }
   }
 
@@ -53,8 +54,9 @@ public partial class ReCAPTCHA {
   }
   private async Task InitializeRecaptcha(string siteKey) {
     try {
+      dotNetRef = DotNetObjectReference.Create(this);
       await JSRuntime.InvokeVoidAsync("initializeRecaptcha",
-        DotNetObjectReference.Create(this), siteKey);
+        dotNetRef, siteKey);
     }
     catch (Exception ex) {
       Logger.LogError(ex, "Error initializing renderRecaptcha");
@@ -86,6 +88,7 @@ public partial class ReCAPTCHA {
 
   public void Dispose() {
     DisposeTimer();
+    dotNetRef?.Dispose();
   }
 
   // JS Interop Methods

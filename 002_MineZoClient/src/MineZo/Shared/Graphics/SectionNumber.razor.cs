@@ -37,7 +37,7 @@ public class SectionNumber : ComponentBase
         builder.OpenElement(14, "g");
         builder.OpenElement(15, "text");
         builder.AddAttribute(16, "transform", "matrix(1 0 0 1 82 225)");
-        builder.AddAttribute(17, "style", "fill: var(--brown-300); font-family: 'SudWebRegular', Helvetica, sans-serif; font-size: 150px;");
+        builder.AddAttribute(17, "style", "fill: " + TextColor + "; font-family: 'SudWebRegular', Helvetica, sans-serif; font-size: 150px;");
         builder.AddContent(18, DisplayNumber);
         builder.CloseElement();
         builder.CloseElement();

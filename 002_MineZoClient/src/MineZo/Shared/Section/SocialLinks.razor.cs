@@ -103,7 +103,7 @@ public class SocialLinks : ComponentBase
         };
     }
 
-    protected override void OnInitialized()
+    protected override void OnParametersSet()
     {
         SocialIcons =
         new Dictionary<string, SocialIcon>

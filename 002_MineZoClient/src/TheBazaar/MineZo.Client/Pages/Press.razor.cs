@@ -103,7 +103,8 @@ public class Press : ComponentBase
 				builder.AddAttribute(34, "class", "press-content-items-container");
 				if (content.Items == null)
 				{
-					return;
+					builder.CloseElement();
+					continue;
 				}
 				foreach (var item in content.Items)
 				{
@@ -302,8 +303,8 @@ public class Press : ComponentBase
 		try
 		{
 			// Make a GET request to retrieve the file
-			var httpClient = new HttpClient();
-			var response = await httpClient.GetAsync(downloadLink);
+			using var httpClient = new HttpClient();
+			using var response = await httpClient.GetAsync(downloadLink);
 			response.EnsureSuccessStatusCode();
 
 			// Read the file content as a byte array

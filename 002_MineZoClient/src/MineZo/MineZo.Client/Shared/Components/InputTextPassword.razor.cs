@@ -45,7 +45,7 @@ namespace MineZo.Client.Shared.Components
 
         protected override async Task OnInitializedAsync()
         {
-            await ValidatePassword(Password);
+            await ValidatePassword(InputBindValue);
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -56,7 +56,7 @@ namespace MineZo.Client.Shared.Components
             builder.AddComponentParameter(3, "ContainerCssClass", ContainerCssClass);
             builder.AddComponentParameter(4, "ContainerCssStyle", ContainerCssStyle);
             builder.AddComponentParameter(5, "LabelText", PasswordInputLabelText);
-            builder.AddComponentParameter(6, "IsPasswordField", true);
+            builder.AddComponentParameter(6, "IsPasswordField", IsPasswordField);
             builder.AddComponentParameter(7, "InputBindValue", InputBindValue);
             builder.AddComponentParameter(8, "OnInputValueChanged",
                 EventCallback.Factory.Create<string>(this, ValidatePassword));

@@ -9,7 +9,7 @@ using Microsoft.JSInterop;
 
 namespace MineZo.Client.Shared.Components;
 
-public class InputTextUserName : ComponentBase
+public class InputTextUserName : ComponentBase, IDisposable
 {
     [Inject]
     private ILogger<InputTextUserName> Logger { get; set; } = default!;

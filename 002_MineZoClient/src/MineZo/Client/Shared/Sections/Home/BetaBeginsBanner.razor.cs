@@ -321,6 +321,7 @@ namespace MineZo.Client.Shared.Sections.Home
             switch (str)
             {
                 case "button1":
+                    _currentButtonIndex = 0;
                     _source1 = "images/home/beta_begins_section/on_toggle.webp";
                     _source2 = "images/home/beta_begins_section/off_toggle.webp";
                     _source3 = "images/home/beta_begins_section/off_toggle.webp";
@@ -329,6 +330,7 @@ namespace MineZo.Client.Shared.Sections.Home
                     _videoC = videoIds["video3"];
                     break;
                 case "button2":
+                    _currentButtonIndex = 1;
                     _source1 = "images/home/beta_begins_section/off_toggle.webp";
                     _source2 = "images/home/beta_begins_section/on_toggle.webp";
                     _source3 = "images/home/beta_begins_section/off_toggle.webp";
@@ -337,6 +339,7 @@ namespace MineZo.Client.Shared.Sections.Home
                     _videoC = videoIds["video6"];
                     break;
                 default:
+                    _currentButtonIndex = 2;
                     _source1 = "images/home/beta_begins_section/off_toggle.webp";
                     _source2 = "images/home/beta_begins_section/off_toggle.webp";
                     _source3 = "images/home/beta_begins_section/on_toggle.webp";

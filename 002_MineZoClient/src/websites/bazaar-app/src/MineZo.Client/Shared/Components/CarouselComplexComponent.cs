@@ -13,7 +13,7 @@ using LanteDor.Shared.Components;
 
 namespace MineZo.Client.Shared.Components
 {
-    public class CarouselComplexComponent : ComponentBase
+    public class CarouselComplexComponent : ComponentBase, IDisposable
     {
         [Inject] IJSRuntime js { get; set; }
 
