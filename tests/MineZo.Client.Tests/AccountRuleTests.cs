@@ -3,7 +3,6 @@ using System.Net.WebSockets;
 using System.Text;
 using Bunit;
 using Microsoft.AspNetCore.Builder;
-using Microsoft.AspNetCore.Http;
 using MineZo.Client.Interfaces;
 using MineZo.Client.Security;
 using MineZo.Client.Services;
