@@ -1,4 +1,4 @@
-namespace MineZo.Client.Models
+namespace MineZo.Shared.Models
 {
     public class TempoClaimTypes
     {
