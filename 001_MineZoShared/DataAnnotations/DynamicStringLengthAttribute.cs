@@ -10,7 +10,7 @@ public class DynamicStringLengthAttribute : StringLengthAttribute
     {
         MinimumLength = minimumLength;
         base.MinimumLength = minimumLength;
-        ErrorMessage = $"{{0}} must be between {{1}} and {{2}} characters.";
+        ErrorMessage = "{0} must be between {1} and {2} characters.";
     }
 
     public override string FormatErrorMessage(string name)

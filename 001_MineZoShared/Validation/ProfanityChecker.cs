@@ -15,14 +15,14 @@ public sealed class ProfanityChecker : IProfanityChecker
     private readonly List<string> _disallowedEmbeds;
 
     private static readonly Regex _interspersedRegex = new(string.Join('|',
-        GetDecodedLines(Path.Combine(BasePath, "interspersed.cfg")).ToList()
+        GetDecodedLines(Path.Combine(BasePath, $"{InterspersedFilename}.{FileExtension}"))
             .Select(term => $"(?=.*{string.Join(".*", term.Select(c => c.ToString()))})")), RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
     public ProfanityChecker()
     {
         _disallowedExactMatches =
-            GetDecodedLines(Path.Combine(BasePath, "exact.cfg")).ToHashSet(StringComparer.OrdinalIgnoreCase);
-        _disallowedEmbeds = GetDecodedLines(Path.Combine(BasePath, "embedded.cfg")).ToList();
+            GetDecodedLines(Path.Combine(BasePath, $"{ExactFilename}.{FileExtension}")).ToHashSet(StringComparer.OrdinalIgnoreCase);
+        _disallowedEmbeds = GetDecodedLines(Path.Combine(BasePath, $"{EmbeddedFilename}.{FileExtension}")).ToList();
     }
 
     private static IEnumerable<string> GetDecodedLines(string path)

@@ -16,7 +16,7 @@ public class BetaInviteValidationCriteria
         new BetaInviteValidationCriterion
         {
             Type = BetaInviteValidationConstraintType.Length,
-            Description = $"Code length must be between {6} and {40} characters",
+            Description = $"Code length must be between {BetaInviteValidationConstraints.BetaInviteCodeMinLength} and {BetaInviteValidationConstraints.BetaInviteCodeMaxLength} characters",
             Enabled = true
         },
         new BetaInviteValidationCriterion

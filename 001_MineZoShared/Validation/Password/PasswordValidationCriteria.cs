@@ -7,19 +7,19 @@ public class PasswordValidationCriteria
         new PasswordValidationCriterion
         {
             Type = PasswordValidationConstraintType.Length,
-            Description = $"Password length must be between {10} and {72} characters",
+            Description = $"Password length must be between {RegistrationValidationConstraints.PasswordMinLength} and {RegistrationValidationConstraints.PasswordMaxLength} characters",
             Enabled = true
         },
         new PasswordValidationCriterion
         {
             Type = PasswordValidationConstraintType.UppercaseLowercase,
-            Description = $"Password must contain at least {1} uppercase and {1} lowercase character",
+            Description = $"Password must contain at least {RegistrationValidationConstraints.PasswordMinUppercaseCharacters} uppercase and {RegistrationValidationConstraints.PasswordMinLowercaseCharacters} lowercase character",
             Enabled = true
         },
         new PasswordValidationCriterion
         {
             Type = PasswordValidationConstraintType.Number,
-            Description = $"Password must contain at least {1} number",
+            Description = $"Password must contain at least {RegistrationValidationConstraints.PasswordMinNumbers} number",
             Enabled = true
         }
     };

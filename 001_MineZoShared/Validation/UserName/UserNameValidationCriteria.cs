@@ -16,7 +16,7 @@ public class UserNameValidationCriteria
         new UserNameValidationCriterion
         {
             Type = UserNameValidationConstraintType.Length,
-            Description = $"Username length must be between {2} and {13} characters",
+            Description = $"Username length must be between {RegistrationValidationConstraints.UserNameMinLength} and {RegistrationValidationConstraints.UserNameMaxLength} characters",
             Enabled = true
         },
         new UserNameValidationCriterion
