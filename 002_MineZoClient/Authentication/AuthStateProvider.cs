@@ -1,6 +1,7 @@
 using MineZo.Client.Configuration;
 using MineZo.Client.Interfaces;
 using MineZo.Client.Interfaces.Token;
+using MineZo.Shared.Models;
 using MineZo.Shared.Models.Accounts;
 using MineZo.Shared.Models.Auth;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -69,7 +70,7 @@ namespace MineZo.Client.Authentication
                     new Claim(ClaimTypes.Surname, _userAccountDetails.LastName),
                     new Claim(ClaimTypes.Email, _userAccountDetails.Email),
                     new Claim(ClaimTypes.DateOfBirth, _userAccountDetails.DateOfBirth),
-                    new Claim("IsVerified", _user.IsEmailVerified.ToString(), ClaimValueTypes.Boolean)
+                    new Claim(TempoClaimTypes.IsVerified, _user.IsEmailVerified.ToString(), ClaimValueTypes.Boolean)
                 ], "jwtAuthType")));
             }
             catch (Exception ex)
@@ -95,7 +96,7 @@ namespace MineZo.Client.Authentication
                 var tokenResult = await _authService.RefreshTokensAsync(tokensToRefresh);
                 if (tokenResult != null)
                 {
-                    var tokenStored = await _tokenService.StoreTokens(tokenResult!);
+                    var tokenStored = await _tokenService.StoreTokens(tokenResult);
 
                     if (tokenStored)
                     {
@@ -192,8 +193,8 @@ namespace MineZo.Client.Authentication
             var now = DateTimeOffset.UtcNow;
             var tokenExpirationDuration = TimeSpan.FromMinutes(12);
 
-            var minutesSinceLogin = now - loginTimestamp;
-            return minutesSinceLogin >= tokenExpirationDuration;
+            var timeSinceLogin = now - loginTimestamp;
+            return timeSinceLogin >= tokenExpirationDuration;
         }
 
         private void NotifyAuthenticationStateChanged()

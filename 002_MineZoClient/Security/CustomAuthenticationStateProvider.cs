@@ -3,6 +3,7 @@ using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text.Json;
 using Microsoft.JSInterop;
+using MineZo.Client.Configuration;
 
 namespace MineZo.Client.Security;
 
@@ -20,7 +21,7 @@ public class
 
     public override async Task<AuthenticationState> GetAuthenticationStateAsync()
     {
-        string token = await _jsRuntime.InvokeAsync<string>("sessionStorage.getItem", "accessToken");
+        string token = await _jsRuntime.InvokeAsync<string>("sessionStorage.getItem", TokenSettings.AccessTokenKey);
 
         if (string.IsNullOrEmpty(token))
         {

@@ -1,6 +1,7 @@
 using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
+using MineZo.Client.Configuration;
 using MineZo.Client.Interfaces;
 using MineZo.Client.Interfaces.Token;
 using MineZo.Client.Utilities;
@@ -88,7 +89,7 @@ public class AuthService : BaseRallaNorService, IAuthService
                     long timeNow = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
                     await _tokenService.StoreTokens(tokensResponse);
-                    await _tokenService.SetItemInLocalStorage("lastLogin", timeNow.ToString());
+                    await _tokenService.SetItemInLocalStorage(TokenSettings.LastLoginKey, timeNow.ToString());
                     return true;
                 }
             }

@@ -1,3 +1,5 @@
+using MineZo.Client.Http;
+
 namespace MineZo.Client.Services;
 
 public class BaseHttpService
@@ -6,6 +8,6 @@ public class BaseHttpService
 
     protected BaseHttpService(IHttpClientFactory httpClientFactory)
     {
-        HttpClient = httpClientFactory.CreateClient("MineZo.Default");
+        HttpClient = httpClientFactory.CreateClient(HttpClientNames.Default);
     }
 }

@@ -1,3 +1,5 @@
+using MineZo.Client.Http;
+
 namespace MineZo.Client.Services;
 
 public class BaseRallaNorService
@@ -7,7 +9,7 @@ public class BaseRallaNorService
 
     protected BaseRallaNorService(IHttpClientFactory httpClientFactory)
     {
-        HttpClient = httpClientFactory.CreateClient("MineZo.Default");
-        HttpClientWithAuth = httpClientFactory.CreateClient("MineZo.RallaNorProxy");
+        HttpClient = httpClientFactory.CreateClient(HttpClientNames.Default);
+        HttpClientWithAuth = httpClientFactory.CreateClient(HttpClientNames.RallaNorProxy);
     }
 }

@@ -32,14 +32,14 @@ public class PurchaseService : BaseRallaNorService, IPurchaseService
                 return new CreatePurchaseRecordResponseDto();
             }
 
-            var tier = GetFoundsPackId(foundersPacks, tierPrice.Value, isShipping);
-            if (tier == null)
+            var foundersPackId = GetFoundersPackId(foundersPacks, tierPrice.Value, isShipping);
+            if (foundersPackId == null)
             {
                 _logger.LogInformation("No matching founder's pack id");
                 return new CreatePurchaseRecordResponseDto();
             }
 
-            return await SendPurchaseRequestAsync(tier.Value, country);
+            return await SendPurchaseRequestAsync(foundersPackId.Value, country);
         }
         catch (Exception e)
         {
@@ -73,11 +73,11 @@ public class PurchaseService : BaseRallaNorService, IPurchaseService
         return null;
     }
 
-    private async Task<CreatePurchaseRecordResponseDto> SendPurchaseRequestAsync(Guid tier, string country)
+    private async Task<CreatePurchaseRecordResponseDto> SendPurchaseRequestAsync(Guid foundersPackId, string country)
     {
         var request = new PurchaseFoundersPackRequest
         {
-            FoundersPackId = tier,
+            FoundersPackId = foundersPackId,
             Locale = "auto",
             CountryCode = country
         };
@@ -122,7 +122,7 @@ public class PurchaseService : BaseRallaNorService, IPurchaseService
         return null;
     }
 
-    private static Guid? GetFoundsPackId(List<GetPurchaseFoundersPackResponse> foundersPacks, int tierPrice, bool isShipping)
+    private static Guid? GetFoundersPackId(List<GetPurchaseFoundersPackResponse> foundersPacks, int tierPrice, bool isShipping)
     {
         foreach (var founderPack in foundersPacks)
         {

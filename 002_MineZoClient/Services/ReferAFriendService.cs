@@ -19,7 +19,7 @@ namespace MineZo.Client.Services
         {
             try
             {
-                var response = await HttpClientWithAuth.GetAsync($"/api/Accounts/referral/code");
+                var response = await HttpClientWithAuth.GetAsync("/api/Accounts/referral/code");
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -49,7 +49,7 @@ namespace MineZo.Client.Services
         {
             try
             {
-                var response = await HttpClientWithAuth.GetAsync($"/api/Accounts/referral/stats");
+                var response = await HttpClientWithAuth.GetAsync("/api/Accounts/referral/stats");
 
                 if (response.IsSuccessStatusCode)
                 {

@@ -1,3 +1,4 @@
+using MineZo.Client.Configuration;
 using MineZo.Client.Interfaces.Token;
 using MineZo.Shared.Models.Auth;
 using Microsoft.JSInterop;
@@ -19,7 +20,7 @@ public class TokenService : ITokenService
     {
         try
         {
-            return await GetItemFromLocalStorage("accessToken");
+            return await GetItemFromLocalStorage(TokenSettings.AccessTokenKey);
         }
         catch (Exception e)
         {
@@ -30,13 +31,13 @@ public class TokenService : ITokenService
 
     public async Task<string> GetRefreshTokenAsync()
     {
-        return await GetItemFromLocalStorage("refreshToken");
+        return await GetItemFromLocalStorage(TokenSettings.RefreshTokenKey);
     }
 
     public async Task<TokenRequest?> GetAuthTokensAsync()
     {
-        string accessToken = await GetItemFromLocalStorage("accessToken");
-        string refreshToken = await GetItemFromLocalStorage("refreshToken");
+        string accessToken = await GetItemFromLocalStorage(TokenSettings.AccessTokenKey);
+        string refreshToken = await GetItemFromLocalStorage(TokenSettings.RefreshTokenKey);
 
         return new TokenRequest
         {
@@ -49,8 +50,8 @@ public class TokenService : ITokenService
     {
         try
         {
-            await SetItemInLocalStorage("accessToken", tokens.AccessToken);
-            await SetItemInLocalStorage("refreshToken", tokens.RefreshToken);
+            await SetItemInLocalStorage(TokenSettings.AccessTokenKey, tokens.AccessToken);
+            await SetItemInLocalStorage(TokenSettings.RefreshTokenKey, tokens.RefreshToken);
             return true;
         }
         catch (Exception e)
@@ -65,9 +66,9 @@ public class TokenService : ITokenService
     {
         try
         {
-            await RemoveItemFromLocalStorage("accessToken");
-            await RemoveItemFromLocalStorage("refreshToken");
-            await RemoveItemFromLocalStorage("lastLogin");
+            await RemoveItemFromLocalStorage(TokenSettings.AccessTokenKey);
+            await RemoveItemFromLocalStorage(TokenSettings.RefreshTokenKey);
+            await RemoveItemFromLocalStorage(TokenSettings.LastLoginKey);
             return true;
         }
         catch (Exception e)

@@ -1,4 +1,5 @@
 using MineZo.Client.Interfaces;
+using MineZo.Shared.Validation;
 using MineZo.Shared.Validation.UserName;
 using Microsoft.AspNetCore.Components.Forms;
 
@@ -29,7 +30,7 @@ public class UserNameUtils
         {
             return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
-        else if (username.Length < 2 || username.Length > 13)
+        else if (username.Length < RegistrationValidationConstraints.UserNameMinLength || username.Length > RegistrationValidationConstraints.UserNameMaxLength)
         {
             return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
@@ -75,7 +76,7 @@ public class UserNameUtils
         {
             return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
-        else if (username.Length < 2 || username.Length > 13)
+        else if (username.Length < RegistrationValidationConstraints.UserNameMinLength || username.Length > RegistrationValidationConstraints.UserNameMaxLength)
         {
             return (false, _validationCriteria.GetDescription(UserNameValidationConstraintType.Length));
         }
