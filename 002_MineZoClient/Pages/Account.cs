@@ -279,7 +279,7 @@ public class Account : ComponentBase
     {
         try
         {
-            var response = await RfaService.GetReferralCodeAsync();
+            var response = await ReferAFriendService.GetReferralCodeAsync();
 
             if (response == null)
             {
@@ -302,7 +302,7 @@ public class Account : ComponentBase
     {
         try
         {
-            var response = await RfaService.GetMyReferralStatsAsync();
+            var response = await ReferAFriendService.GetMyReferralStatsAsync();
             referralStats = response;
         }
         catch (Exception e)
@@ -375,7 +375,7 @@ public class Account : ComponentBase
 #pragma warning restore 1998
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private NavigationManager NavManager { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private AuthenticationStateProvider AuthStateProvider { get; set; }
-    [global::Microsoft.AspNetCore.Components.InjectAttribute] private IReferAFriendService RfaService { get; set; }
+    [global::Microsoft.AspNetCore.Components.InjectAttribute] private IReferAFriendService ReferAFriendService { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private ILogger<Account> Logger { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private IAuthService AuthService { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private IAccountService AccountService { get; set; }

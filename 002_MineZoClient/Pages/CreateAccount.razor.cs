@@ -492,7 +492,7 @@ public class CreateAccount : ComponentBase
             reCaptchaErrorText = response.ErrorMessage;
             SetRegistrationStep(RegistrationStep.EmailCollection);
         }
-        CloseCaptchaModel();
+        CloseCaptchaModal();
     }
 
     private void SetRegistrationStep(RegistrationStep step)
@@ -506,7 +506,7 @@ public class CreateAccount : ComponentBase
         IsModalVisible = true;
     }
 
-    private void CloseCaptchaModel()
+    private void CloseCaptchaModal()
     {
         IsModalVisible = false;
     }

@@ -43,7 +43,7 @@ namespace MineZo.Client.Pages
         [Inject] private IAuthService AuthService { get; set; } = null!;
         [Inject] private NavigationManager NavManager { get; set; } = null!;
         [Inject] private ILogger<VerifyEmail> Logger { get; set; } = null!;
-        [Inject] private IReferAFriendService RfaService { get; set; } = null!;
+        [Inject] private IReferAFriendService ReferAFriendService { get; set; } = null!;
         [Inject] private IAccountService AccountService { get; set; } = null!;
 
         private bool isLoading = true;
@@ -57,7 +57,7 @@ namespace MineZo.Client.Pages
         private string? baseUrl;
         private string? referralUrl;
         private string? referralCode;
-        private System.Net.HttpStatusCode isVerifyEmailSuccess;
+        private System.Net.HttpStatusCode verifyEmailStatusCode;
         private EmailVerificationIntentType? navigationIntent;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -73,7 +73,7 @@ namespace MineZo.Client.Pages
                 builder.CloseElement();
                 builder.AddMarkupContent(6, "<span class=\"spinner-border spinner-border-sm\" role=\"status\" aria-hidden=\"true\"></span>");
             }
-            else if (isVerifyEmailSuccess != HttpStatusCode.NoContent)
+            else if (verifyEmailStatusCode != HttpStatusCode.NoContent)
             {
                 builder.OpenElement(7, "h1");
                 builder.AddContent(8, FAILURE_TITLE);
@@ -173,16 +173,16 @@ namespace MineZo.Client.Pages
             {
                 confirmAccountEmailRequest.UserName = UserName;
                 confirmAccountEmailRequest.ConfirmationToken = ConfirmationToken;
-                isVerifyEmailSuccess = await AccountService.ConfirmEmailAddressAsync(confirmAccountEmailRequest);
-                Console.WriteLine("verify email status code is: " + isVerifyEmailSuccess);
+                verifyEmailStatusCode = await AccountService.ConfirmEmailAddressAsync(confirmAccountEmailRequest);
+                Console.WriteLine("verify email status code is: " + verifyEmailStatusCode);
             }
             catch (Exception ex)
             {
                 Logger.LogError(ex, "Error confirming email verification");
-                isVerifyEmailSuccess = System.Net.HttpStatusCode.BadRequest;
+                verifyEmailStatusCode = System.Net.HttpStatusCode.BadRequest;
             }
 
-            switch (isVerifyEmailSuccess)
+            switch (verifyEmailStatusCode)
             {
                 // Email address successfully confirmed and user is logged out.
                 case System.Net.HttpStatusCode.NoContent:
@@ -232,7 +232,7 @@ namespace MineZo.Client.Pages
             }
             try
             {
-                ReferAFriendResponse? referAFriendResponse = await RfaService.GetReferralCodeAsync();
+                ReferAFriendResponse? referAFriendResponse = await ReferAFriendService.GetReferralCodeAsync();
 
                 if (referAFriendResponse == null)
                 {

@@ -102,23 +102,23 @@ namespace MineZo.Client.Shared.Components
             builder.CloseElement();
         }
 
-        private void BuildSlide(RenderTreeBuilder builder, int c)
+        private void BuildSlide(RenderTreeBuilder builder, int slideIndex)
         {
-            bool first = c == 0;
+            bool first = slideIndex == 0;
             builder.OpenRegion(0);
             builder.OpenElement(1, "div");
             builder.AddAttribute(2, "class", first ? "carousel-item carousel-active" : "carousel-item");
             builder.AddAttribute(3, "style", CSSCarouselItemStyles);
-            builder.AddAttribute(4, "data-slide-index", c);
+            builder.AddAttribute(4, "data-slide-index", slideIndex);
             builder.AddAttribute(5, ScopeAttribute);
 
-            AddSlideImage(builder, ImagePaths![c], "carousel-img");
+            AddSlideImage(builder, ImagePaths![slideIndex], "carousel-img");
 
             // the first slide skips a missing right-hand image
-            if (ImagePathsRight != null && (!first || ImagePathsRight[c] != null))
+            if (ImagePathsRight != null && (!first || ImagePathsRight[slideIndex] != null))
             {
                 builder.OpenElement(6, "img");
-                builder.AddAttribute(7, "src", ImagePathsRight[c]);
+                builder.AddAttribute(7, "src", ImagePathsRight[slideIndex]);
                 builder.AddAttribute(8, "alt", "carousel image");
                 builder.AddAttribute(9, "style", CSSCarouselImgRightStyles);
                 builder.AddAttribute(10, ScopeAttribute);
@@ -129,18 +129,18 @@ namespace MineZo.Client.Shared.Components
                 builder.OpenElement(11, "h2");
                 builder.AddAttribute(12, "class", "carousel-item-title");
                 builder.AddAttribute(13, ScopeAttribute);
-                builder.AddContent(14, SlideTitles[c]);
+                builder.AddContent(14, SlideTitles[slideIndex]);
                 builder.CloseElement();
             }
 
             // mobile image falls back to the main image
-            if (ImagePaths_m != null && ImagePaths_m[c] != null)
+            if (ImagePaths_m != null && ImagePaths_m[slideIndex] != null)
             {
-                AddSlideImage(builder, ImagePaths_m[c], "carousel-img-m");
+                AddSlideImage(builder, ImagePaths_m[slideIndex], "carousel-img-m");
             }
             else
             {
-                AddSlideImage(builder, ImagePaths[c], "carousel-img-m");
+                AddSlideImage(builder, ImagePaths[slideIndex], "carousel-img-m");
             }
 
             builder.CloseElement();

@@ -48,7 +48,7 @@ public class InputTextUserName : ComponentBase, IDisposable
 
     private string UserNameValidationErrorMessage = string.Empty;
 
-    private const int DebouceDelayMs = 400;
+    private const int DebounceDelayMs = 400;
     private const string ClassInvalid = "username-validation-criteria-invalid";
     private const string ClassValid = "username-validation-criteria-valid";
 
@@ -75,7 +75,7 @@ public class InputTextUserName : ComponentBase, IDisposable
 
         try
         {
-            await Task.Delay(DebouceDelayMs, _debounceToken.Token);
+            await Task.Delay(DebounceDelayMs, _debounceToken.Token);
             await ValidateInputUserNameAsync();
         }
         catch (TaskCanceledException e)

@@ -74,7 +74,7 @@ public class SocialLinks : ComponentBase
     }
 
     /// <summary>
-    /// Helper to add provided RenderFragement
+    /// Helper to add provided RenderFragment
     /// </summary>
     /// <param name="component"></param>
     /// <returns></returns>

@@ -149,8 +149,8 @@ namespace MineZo.Client.Shared.Navigation
                 #endregion
 
                 builder.AddMarkupContent(73, "\r\n                    ");
-                builder.AddMarkupContent(74, $"<div class=\"nav-item\"><a class=\"nav-link\" href=\"https://studio.example\" target=\"_blank\">\r\n                            Studio Home\r\n                        </a></div>\r\n                    ");
-                builder.AddMarkupContent(75, $"<div class=\"nav-item\"><a class=\"nav-link\" href=\"mailto:support@studio.example\" target=\"_blank\">\r\n                            Support\r\n                        </a></div>");
+                builder.AddMarkupContent(74, "<div class=\"nav-item\"><a class=\"nav-link\" href=\"https://studio.example\" target=\"_blank\">\r\n                            Studio Home\r\n                        </a></div>\r\n                    ");
+                builder.AddMarkupContent(75, "<div class=\"nav-item\"><a class=\"nav-link\" href=\"mailto:support@studio.example\" target=\"_blank\">\r\n                            Support\r\n                        </a></div>");
 
                 if (string.IsNullOrWhiteSpace(truncatedUserName))
                 {
@@ -217,7 +217,7 @@ namespace MineZo.Client.Shared.Navigation
                 builder.OpenElement(111, "div");
                 builder.AddAttribute(112, "class", "nav-container-left");
 
-                builder.AddMarkupContent(114, $"<a href=\"/\" class=\"navbar-logo-anchor nav-mobile-logo\"><img draggable=\"false\" class=\"footer-logo-btn\" src=\"/images/bazaarLogo_small.webp\" alt=\"The Bazaar logo\" width=\"150\" height=\"70\"></a>");
+                builder.AddMarkupContent(114, "<a href=\"/\" class=\"navbar-logo-anchor nav-mobile-logo\"><img draggable=\"false\" class=\"footer-logo-btn\" src=\"/images/bazaarLogo_small.webp\" alt=\"The Bazaar logo\" width=\"150\" height=\"70\"></a>");
 
 
                 foreach (var item in NavigationItems.LowerNavItems)

@@ -128,7 +128,7 @@ public class FoundersPackMain : ComponentBase
                 __builder.AddComponentParameter(34, "ThresholdValue", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<float>(0.1f));
                 __builder.AddAttribute(35, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                     __builder2.OpenElement(36, "section");
-                    __builder2.AddAttribute(37, "id", this.SetTierElementId(pack.Tier));
+                    __builder2.AddAttribute(37, "id", this.GetTierElementId(pack.Tier));
                     __builder2.AddAttribute(38, "class", "tier-section " + (pack.Tier != FoundersPackTier.Tier2 ? "tier1-section" : ""));
                     __builder2.AddAttribute(39, "b-yweqto8bjy");
                     if (pack.ImagePath != null && pack.Tier == FoundersPackTier.Tier2)
@@ -518,7 +518,7 @@ public class FoundersPackMain : ComponentBase
         IsModalVisible = true;
     }
 
-    private string SetTierElementId(FoundersPackTier tier)
+    private string GetTierElementId(FoundersPackTier tier)
     {
         switch (tier)
         {

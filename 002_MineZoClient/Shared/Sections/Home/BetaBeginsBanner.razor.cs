@@ -31,9 +31,9 @@ namespace MineZo.Client.Shared.Sections.Home
         private bool IsModalVisible { get; set; } = false;
         private string Title { get; set; } = "WELCOME TO THE BAZAAR";
         private string DescriptionTop { get; set; } = "The Bazaar is the first Hero Builder";
-        private string DescriptionBottom { get; set; } = $"developed by Lantern Studio.";
-        private string BetaBeginsDescription { get; set; } = $"Set in a vibrant, ever-changing galactic marketplace, players assume the role of a merchant, drafting and upgrading otherworldly items & skills to assemble the ultimate board. Showcase your collection against a series of opponents in our asynchronous PVP!";
-        private string BetaBeginsDescription2 { get; set; } = $"<i>Will your wheeling and dealing be enough to protect your prestige?</i>";
+        private string DescriptionBottom { get; set; } = "developed by Lantern Studio.";
+        private string BetaBeginsDescription { get; set; } = "Set in a vibrant, ever-changing galactic marketplace, players assume the role of a merchant, drafting and upgrading otherworldly items & skills to assemble the ultimate board. Showcase your collection against a series of opponents in our asynchronous PVP!";
+        private string BetaBeginsDescription2 { get; set; } = "<i>Will your wheeling and dealing be enough to protect your prestige?</i>";
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -304,7 +304,7 @@ namespace MineZo.Client.Shared.Sections.Home
             IsModalVisible = true;
         }
 
-        private void ClickButton(string str)
+        private void ClickButton(string button)
         {
             var videoIds = new Dictionary<string, string>
             {
@@ -318,7 +318,7 @@ namespace MineZo.Client.Shared.Sections.Home
                 {"video8", "KRLAl5pN_Uk"},
                 {"video9", "ai4FtTBR-WY"}
             };
-            switch (str)
+            switch (button)
             {
                 case "button1":
                     _currentButtonIndex = 0;

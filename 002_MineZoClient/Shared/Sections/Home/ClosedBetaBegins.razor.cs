@@ -11,7 +11,6 @@ public class ClosedBetaBegins : ComponentBase, IDisposable
     private const string ImageFolder = "/images/home/closed_beta_begins_section/";
 
     [Inject] private NavigationManager Navigation { get; set; } = default!;
-    [Inject] private NavigationManager NavManager { get; set; } = default!;
 
     private System.Timers.Timer _timer = default!;
 

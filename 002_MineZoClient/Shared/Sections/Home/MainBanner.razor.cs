@@ -11,7 +11,7 @@ namespace MineZo.Client.Shared.Sections.Home
 
         private const string YOUTUBE_EMBED_ID = "yt-tbolt-01";
         private const string YOUTUBE_TITLE = "The Bazaar - Official Trailer";
-        private const string YOUTUBE_URL = $"https://www.youtube.com/embed/3OB-iP4IpI4";
+        private const string YOUTUBE_URL = "https://www.youtube.com/embed/3OB-iP4IpI4";
         private const string CssScope = "b-2yphm5qv9i";
         private bool IsModalVisible { get; set; }
 

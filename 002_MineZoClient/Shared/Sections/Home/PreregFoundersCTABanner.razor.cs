@@ -16,12 +16,12 @@ namespace MineZo.Client.Shared.Sections.Home
         [Parameter] public string FoundersTitleTop { get; set; } = "Founder's";
         [Parameter] public string FoundersTitleBottom { get; set; } = "packs";
 
-        private void NaviagteToPreregistrationLandingPage()
+        private void NavigateToPreregistrationLandingPage()
         {
             NavManager.NavigateTo("/pre-registration", false, false);
         }
 
-        private void NaviagteToFoundersLandingPage()
+        private void NavigateToFoundersLandingPage()
         {
             NavManager.NavigateTo("/founders", false, false);
         }
@@ -75,7 +75,7 @@ namespace MineZo.Client.Shared.Sections.Home
                 content.OpenElement(32, "button");
                 content.AddAttribute(33, "class", "founders-banner-btn-container");
                 content.AddAttribute(34, "aria-label", "Sign up");
-                content.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NaviagteToPreregistrationLandingPage));
+                content.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NavigateToPreregistrationLandingPage));
                 content.AddAttribute(36, CssScope);
                 content.AddMarkupContent(37, "<img src=\"images/home/home_prereg_cta.webp\" draggable=\"false\" width=\"600\" height=\"358\" class=\"prereg-founders-cta-banner-btn\" alt=\"Pre-register to start earning in-game rewards\" b-2g3kpwmw5u>");
                 content.CloseElement();
@@ -125,7 +125,7 @@ namespace MineZo.Client.Shared.Sections.Home
                 content.OpenElement(65, "button");
                 content.AddAttribute(66, "class", "founders-banner-btn-container");
                 content.AddAttribute(67, "aria-label", "View Founders Packs");
-                content.AddAttribute(68, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NaviagteToFoundersLandingPage));
+                content.AddAttribute(68, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NavigateToFoundersLandingPage));
                 content.AddAttribute(69, CssScope);
                 content.AddMarkupContent(70, "<img src=\"images/home/home_founder_cta.webp\" draggable=\"false\" width=\"600\" height=\"358\" class=\"prereg-founders-cta-banner-btn\" alt=\"Gain access to closed beta and instant collectibles\" b-2g3kpwmw5u>");
                 content.CloseElement();

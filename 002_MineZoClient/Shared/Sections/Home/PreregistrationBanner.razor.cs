@@ -16,7 +16,7 @@ namespace MineZo.Client.Shared.Sections.Home
 
         private bool IsModalVisible { get; set; }
 
-        private void NaviagteToSignup()
+        private void NavigateToSignup()
         {
             NavManager.NavigateTo("/signup", false, false);
         }
@@ -66,7 +66,7 @@ namespace MineZo.Client.Shared.Sections.Home
                 content.OpenElement(27, "button");
                 content.AddAttribute(28, "class", "prereg-banner-btn-continer");
                 content.AddAttribute(29, "aria-label", "Sign up");
-                content.AddAttribute(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NaviagteToSignup));
+                content.AddAttribute(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NavigateToSignup));
                 content.AddAttribute(31, CssScope);
                 content.AddMarkupContent(32, "<img src=\"images/home/prereg_btn_SignUpHover.webp\" draggable=\"false\" width=\"260\" height=\"109\" alt=\"Sign up\" style=\"cursor: pointer; position: absolute; max-width: 55vw; height: auto;\" b-p4xjrqiqam>\r\n                <img src=\"images/home/prereg_btn_SignUp.webp\" draggable=\"false\" class=\"prereg-banner-btn-img\" width=\"260\" height=\"109\" alt=\"Sign up\" style=\"cursor: pointer; max-width: 55vw; height: auto;\" b-p4xjrqiqam>");
                 content.CloseElement();

@@ -59,7 +59,7 @@ namespace MineZo.Client.Shared.Sections.Preregistration
                 buttonBuilder.OpenElement(27, "button");
                 buttonBuilder.AddAttribute(28, "class", "preregistration-btn-continer");
                 buttonBuilder.AddAttribute(29, "aria-label", "Sign up");
-                buttonBuilder.AddAttribute<MouseEventArgs>(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NaviagteToSignup));
+                buttonBuilder.AddAttribute<MouseEventArgs>(30, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, NavigateToSignup));
                 buttonBuilder.AddAttribute(31, "b-qdkhoqvuq9");
                 buttonBuilder.AddMarkupContent(32, "<img src=\"images/pre-registration/prereg_btn_SignUpHover.webp\" draggable=\"false\" width=\"260\" height=\"109\" alt=\"Signup Button\" style=\"cursor: pointer; position: absolute; max-width: 55vw; height: auto;\" b-qdkhoqvuq9>\r\n                <img src=\"images/pre-registration/prereg_btn_SignUp.webp\" draggable=\"false\" class=\"preregistration-btn\" width=\"260\" height=\"109\" alt=\"Signup Button\" style=\"cursor: pointer; max-width: 55vw; height: auto;\" b-qdkhoqvuq9>");
                 buttonBuilder.CloseElement();
@@ -74,7 +74,7 @@ namespace MineZo.Client.Shared.Sections.Preregistration
             builder.CloseElement();
         }
 
-        private void NaviagteToSignup()
+        private void NavigateToSignup()
         {
             NavManager.NavigateTo("/signup", false, false);
         }
