@@ -5,6 +5,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using System.Linq;
 using MineZo.Client.Shared.Elements;
+using MineZo.Shared.Validation;
 using MineZo.Shared.Validation.Password;
 
 namespace MineZo.Client.Shared.Components
@@ -105,8 +106,8 @@ namespace MineZo.Client.Shared.Components
             }
 
             hasValidLength = ValidatePasswordLength(password);
-            hasValidUpperLower = ValidatePasswordUpperLower(password); ;
-            hasValidNumber = ValidatePasswordNumber(password); ;
+            hasValidUpperLower = ValidatePasswordUpperLower(password);
+            hasValidNumber = ValidatePasswordNumber(password);
 
             passwordIsValid = hasValidLength && hasValidUpperLower && hasValidNumber;
             await OnPasswordChanged.InvokeAsync(password);
@@ -123,7 +124,7 @@ namespace MineZo.Client.Shared.Components
         {
             if (!IsPasswordOkToValidate(password)) return false;
 
-            if (password.Length < 10 || password.Length > 72)
+            if (password.Length < RegistrationValidationConstraints.PasswordMinLength || password.Length > RegistrationValidationConstraints.PasswordMaxLength)
             {
                 classLength = ClassInvalid;
                 return false;

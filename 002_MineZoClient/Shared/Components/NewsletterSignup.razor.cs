@@ -74,11 +74,11 @@ public partial class NewsletterSignup {
 
   // SUBMIT EMAIL LOGIC
   private async void SubmitEmail() {
-    string ipAddress = "https://httpstat.us/500";
+    string submitUrl = "https://httpstat.us/500";
 
     try {
       using HttpClient captureHttpClient = new HttpClient();
-      using HttpResponseMessage httpResponse = await captureHttpClient.GetAsync(ipAddress);
+      using HttpResponseMessage httpResponse = await captureHttpClient.GetAsync(submitUrl);
       if (httpResponse.IsSuccessStatusCode) {
         errorMessage = "";
         submitBtnText = "THANK YOU!";
