@@ -302,8 +302,7 @@ public class Account : ComponentBase
     {
         try
         {
-            var response = await ReferAFriendService.GetMyReferralStatsAsync();
-            referralStats = response;
+            referralStats = await ReferAFriendService.GetMyReferralStatsAsync();
         }
         catch (Exception e)
         {
@@ -318,8 +317,7 @@ public class Account : ComponentBase
     {
         try
         {
-            var response = await AccountService.GetBetaInvitesAsync();
-            betaInvites = response;
+            betaInvites = await AccountService.GetBetaInvitesAsync();
         }
         catch (Exception e)
         {
@@ -371,8 +369,6 @@ public class Account : ComponentBase
         NavManager.NavigateTo($"login?returnUrl={Uri.EscapeDataString(currentUri)}", true);
     }
 
-#pragma warning disable 1998
-#pragma warning restore 1998
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private NavigationManager NavManager { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private AuthenticationStateProvider AuthStateProvider { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private IReferAFriendService ReferAFriendService { get; set; }

@@ -37,7 +37,5 @@ public class FoundersPack : ComponentBase
         __builder.CloseElement();
         __builder.CloseElement();
     }
-#pragma warning disable 1998
-#pragma warning restore 1998
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private IJSRuntime JSRuntime { get; set; }
 }

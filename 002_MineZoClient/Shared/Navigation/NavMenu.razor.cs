@@ -289,8 +289,8 @@ namespace MineZo.Client.Shared.Navigation
                 return;
             }
 
-            var authStateTask = await AuthStateTask;
-            var user = authStateTask.User;
+            var cascadedAuthState = await AuthStateTask;
+            var user = cascadedAuthState.User;
 
             if (user.Identity == null || !user.Identity.IsAuthenticated)
             {
