@@ -261,10 +261,7 @@ public class Press : ComponentBase
 		};
 
 		// Requests press data from json file
-		List<DownloadableContent>? pressData = await Http.GetFromJsonAsync<List<DownloadableContent>>("/data/pressData.json?v=1.9", jsonSerializerOptions);
-
-		// Set to class prop
-		downloadableContentData = pressData;
+		downloadableContentData = await Http.GetFromJsonAsync<List<DownloadableContent>>("/data/pressData.json?v=1.9", jsonSerializerOptions);
 	}
 
 	private class ScrollToOptions

@@ -123,10 +123,10 @@ public partial class FoundersPackShippingScreen
             return;
         }
 
-        var purchaseRes = await PurchaseService.PurchaseTierAsync(tier, selectedCountryCode, isShipping);
-        if (purchaseRes != null)
+        var purchaseRecordDto = await PurchaseService.PurchaseTierAsync(tier, selectedCountryCode, isShipping);
+        if (purchaseRecordDto != null)
         {
-            await SendToStripe(purchaseRes);
+            await SendToStripe(purchaseRecordDto);
             isLoading = false;
         }
     }
@@ -139,9 +139,9 @@ public partial class FoundersPackShippingScreen
             return;
         }
 
-        var url = StripeUtils.ParsePaymentUrl(purchaseDto.PaymentLink);
+        var checkoutLink = StripeUtils.ParsePaymentUrl(purchaseDto.PaymentLink);
 
-        if (url == null)
+        if (checkoutLink == null)
         {
             Logger.LogWarning("Failed to parse payment url");
             return;
@@ -149,7 +149,7 @@ public partial class FoundersPackShippingScreen
 
         try
         {
-            await JS.InvokeVoidAsync("openFoundersPurchaseLink", url.Url, url.QueryParameters);
+            await JS.InvokeVoidAsync("openFoundersPurchaseLink", checkoutLink.Url, checkoutLink.QueryParameters);
         }
         catch (Exception ex)
         {

@@ -155,14 +155,14 @@ namespace MineZo.Client.Shared.Sections
             emailIsValid = false;
             emailErrors.Clear();
 
-            ValidationDto res = EmailUtility.ValidateEmail(inputEmail);
-            if (res.IsValid)
+            ValidationDto emailValidationResult = EmailUtility.ValidateEmail(inputEmail);
+            if (emailValidationResult.IsValid)
             {
                 emailIsValid = true;
                 return true;
             }
 
-            emailErrors.AddRange(res.Errors);
+            emailErrors.AddRange(emailValidationResult.Errors);
 
             StateHasChanged();
             return false;

@@ -3,6 +3,7 @@ using MineZo.Client.Utilities;
 using MineZo.Shared.Models.Accounts;
 using MineZo.Shared.Validation.BetaInvites;
 using Microsoft.AspNetCore.Components;
+using System.Net;
 
 namespace MineZo.Client.Shared.Sections.Account
 {
@@ -83,7 +84,7 @@ namespace MineZo.Client.Shared.Sections.Account
                 isClaimCodeButtonDisabled = true;
                 return;
             }
-            if (inputBetaCodeToClaim.Length < 6 || inputBetaCodeToClaim.Length > 40)
+            if (inputBetaCodeToClaim.Length < BetaInviteValidationConstraints.BetaInviteCodeMinLength || inputBetaCodeToClaim.Length > BetaInviteValidationConstraints.BetaInviteCodeMaxLength)
             {
                 isClaimCodeButtonDisabled = true;
                 return;
@@ -125,7 +126,7 @@ namespace MineZo.Client.Shared.Sections.Account
             }
             else
             {
-                if (statusCode == 422)
+                if (statusCode == (int)HttpStatusCode.UnprocessableEntity)
                 {
                     BetaInviteCodeClaimError = "Unable to process code.  Please try again later.";
                 }

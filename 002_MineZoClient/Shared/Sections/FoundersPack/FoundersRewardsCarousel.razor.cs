@@ -194,7 +194,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
         // After Carousel HTML, Index, and Attributes to the Carousel
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
-            if (carousel == null) { carousel = new Carousel(this); };
+            if (carousel == null) { carousel = new Carousel(this); }
             if (firstRender == true)
             {
                 if (this.TierContents != null || this.ImagePaths != null)
@@ -206,8 +206,7 @@ namespace MineZo.Client.Shared.Sections.FoundersPack
                         // Start interval to slide passively
                         try
                         {
-                            var intervalId = await js.InvokeAsync<string>("initPassiveCarousel", dotNetRef, uniqueId, this.SlideIntervalMS, this.TierContents?.Count ?? this.ImagePaths.Count, this.TransitionStyle);
-                            this.slideIntervalId = intervalId;
+                            this.slideIntervalId = await js.InvokeAsync<string>("initPassiveCarousel", dotNetRef, uniqueId, this.SlideIntervalMS, this.TierContents?.Count ?? this.ImagePaths.Count, this.TransitionStyle);
                         }
                         catch (Exception ex)
                         {

@@ -213,9 +213,9 @@ public partial class TierTable : ComponentBase
                     return;
                 }
                 
-                var foundersPack = await PurchaseService.PurchaseTierAsync(tier, selectedCountryCode, false);
+                var purchaseRecordDto = await PurchaseService.PurchaseTierAsync(tier, selectedCountryCode, false);
 
-                await SendToStripe(foundersPack);
+                await SendToStripe(purchaseRecordDto);
             }
         }
         else
