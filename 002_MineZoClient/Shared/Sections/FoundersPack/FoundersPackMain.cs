@@ -123,9 +123,9 @@ public class FoundersPackMain : ComponentBase
             {
                 FoundersPackData pack = packs[index];
                 __builder.OpenComponent<ObserverWrapper>(31);
-                __builder.AddComponentParameter(32, "CSSStyles", (object)"text-align: center;");
-                __builder.AddComponentParameter(33, "ClassName", (object)"observer-fadeInSlide");
-                __builder.AddComponentParameter(34, "ThresholdValue", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<float>(0.1f));
+                __builder.AddComponentParameter(32, "CSSStyles", "text-align: center;");
+                __builder.AddComponentParameter(33, "ClassName", "observer-fadeInSlide");
+                __builder.AddComponentParameter(34, "ThresholdValue", 0.1f);
                 __builder.AddAttribute(35, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                     __builder2.OpenElement(36, "section");
                     __builder2.AddAttribute(37, "id", this.GetTierElementId(pack.Tier));
@@ -143,7 +143,7 @@ public class FoundersPackMain : ComponentBase
                         __builder2.CloseElement();
                         __builder2.AddMarkupContent(47, "\r\n                                ");
                         __builder2.OpenComponent<FoundersRewardsCarousel>(48);
-                        __builder2.AddComponentParameter(49, "TierContents", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<FoundersPackTierContents>>(pack.TierContents));
+                        __builder2.AddComponentParameter(49, "TierContents", pack.TierContents);
                         __builder2.CloseComponent();
                         __builder2.CloseElement();
                     }
@@ -192,12 +192,12 @@ public class FoundersPackMain : ComponentBase
                     }
 
                     __builder2.OpenComponent<CtaButton>(75);
-                    __builder2.AddComponentParameter(76, "isLoading", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(isLoading));
-                    __builder2.AddComponentParameter(77, "isDisabled", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!isAuthenticated || !isVerified));
-                    __builder2.AddComponentParameter(78, "ButtonCssStyle", (object)"font-family: var(--font-sud); letter-spacing: 1px;");
-                    __builder2.AddComponentParameter(79, "ButtonText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Buy Now: " + pack.Price + (pack.Tier == FoundersPackTier.Tier3 ? "**" : "")));
-                    __builder2.AddComponentParameter(80, "ButtonTitleText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(buttonTitleText));
-                    __builder2.AddComponentParameter(81, "OnButtonClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (System.Func<System.Threading.Tasks.Task>)(() => this.PurchaseFoundersTier(pack.Tier)))));
+                    __builder2.AddComponentParameter(76, "isLoading", isLoading);
+                    __builder2.AddComponentParameter(77, "isDisabled", !isAuthenticated || !isVerified);
+                    __builder2.AddComponentParameter(78, "ButtonCssStyle", "font-family: var(--font-sud); letter-spacing: 1px;");
+                    __builder2.AddComponentParameter(79, "ButtonText", "Buy Now: " + pack.Price + (pack.Tier == FoundersPackTier.Tier3 ? "**" : ""));
+                    __builder2.AddComponentParameter(80, "ButtonTitleText", buttonTitleText);
+                    __builder2.AddComponentParameter(81, "OnButtonClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (System.Func<System.Threading.Tasks.Task>)(() => this.PurchaseFoundersTier(pack.Tier))));
                     __builder2.CloseComponent();
                     if (pack.AdditionalNotes != null)
                     {
@@ -221,9 +221,9 @@ public class FoundersPackMain : ComponentBase
                         __builder2.CloseElement();
                         __builder2.AddMarkupContent(93, "\r\n                                ");
                         __builder2.OpenComponent<FoundersRewardsCarousel>(94);
-                        __builder2.AddComponentParameter(95, "TierContents", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<FoundersPackTierContents>>(pack.TierContents));
-                        __builder2.AddComponentParameter(96, "MaxSlides", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(pack.Tier == FoundersPackTier.Tier1 ? (int?)1 : null));
-                        __builder2.AddComponentParameter(97, "HideButtons", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(pack.Tier == FoundersPackTier.Tier1));
+                        __builder2.AddComponentParameter(95, "TierContents", pack.TierContents);
+                        __builder2.AddComponentParameter(96, "MaxSlides", pack.Tier == FoundersPackTier.Tier1 ? (int?)1 : null);
+                        __builder2.AddComponentParameter(97, "HideButtons", pack.Tier == FoundersPackTier.Tier1);
                         __builder2.CloseComponent();
                         __builder2.CloseElement();
                     }
@@ -233,16 +233,16 @@ public class FoundersPackMain : ComponentBase
             }
 
             __builder.OpenComponent<ObserverWrapper>(98);
-            __builder.AddComponentParameter(99, "CSSStyles", (object)"text-align: center;");
-            __builder.AddComponentParameter(100, "ClassName", (object)"observer-fadeInSlide");
+            __builder.AddComponentParameter(99, "CSSStyles", "text-align: center;");
+            __builder.AddComponentParameter(100, "ClassName", "observer-fadeInSlide");
             __builder.AddAttribute(101, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                 __builder2.AddMarkupContent(102, "<img class=\"tier-section-flourish\" src=\"/images/flourish_frame.webp\" alt role=\"presentation\" b-yweqto8bjy>");
             }));
             __builder.CloseComponent();
             __builder.AddMarkupContent(103, "\r\n\r\n            ");
             __builder.OpenComponent<ObserverWrapper>(104);
-            __builder.AddComponentParameter(105, "CSSStyles", (object)"text-align: center;");
-            __builder.AddComponentParameter(106, "ClassName", (object)"observer-fadeInSlide");
+            __builder.AddComponentParameter(105, "CSSStyles", "text-align: center;");
+            __builder.AddComponentParameter(106, "ClassName", "observer-fadeInSlide");
             __builder.AddAttribute(107, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                 __builder2.OpenComponent<FoundersRewardsSpotlight>(108);
                 __builder2.CloseComponent();
@@ -250,41 +250,41 @@ public class FoundersPackMain : ComponentBase
             __builder.CloseComponent();
             __builder.AddMarkupContent(109, "\r\n\r\n            ");
             __builder.OpenComponent<CtaButton>(110);
-            __builder.AddComponentParameter(111, "isLoading", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(isLoading));
+            __builder.AddComponentParameter(111, "isLoading", isLoading);
 
-            __builder.AddComponentParameter(112, "isDisabled", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!isAuthenticated || !isVerified));
-            __builder.AddComponentParameter(113, "ContainerCssStyle", (object)"max-width: 400px; margin-inline: auto;");
-            __builder.AddComponentParameter(114, "ButtonCssStyle", (object)"font-family: var(--font-sud); letter-spacing: 1px;");
-            __builder.AddComponentParameter(115, "ButtonText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Buy Now: $99**"));
-            __builder.AddComponentParameter(116, "ButtonTitleText", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(buttonTitleText));
-            __builder.AddComponentParameter(117, "OnButtonClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (new System.Action(this.OpenModal)))));
+            __builder.AddComponentParameter(112, "isDisabled", !isAuthenticated || !isVerified);
+            __builder.AddComponentParameter(113, "ContainerCssStyle", "max-width: 400px; margin-inline: auto;");
+            __builder.AddComponentParameter(114, "ButtonCssStyle", "font-family: var(--font-sud); letter-spacing: 1px;");
+            __builder.AddComponentParameter(115, "ButtonText", "Buy Now: $99**");
+            __builder.AddComponentParameter(116, "ButtonTitleText", buttonTitleText);
+            __builder.AddComponentParameter(117, "OnButtonClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (new System.Action(this.OpenModal))));
             __builder.CloseComponent();
             __builder.AddMarkupContent(118, "\r\n\r\n            ");
             __builder.OpenComponent<ObserverWrapper>(119);
-            __builder.AddComponentParameter(120, "CSSStyles", (object)"text-align: center;");
-            __builder.AddComponentParameter(121, "ClassName", (object)"observer-fadeInSlide");
+            __builder.AddComponentParameter(120, "CSSStyles", "text-align: center;");
+            __builder.AddComponentParameter(121, "ClassName", "observer-fadeInSlide");
             __builder.AddAttribute(122, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                 __builder2.AddMarkupContent(123, "<img class=\"tier-section-flourish\" src=\"/images/flourish_frame.webp\" alt role=\"presentation\" b-yweqto8bjy>");
             }));
             __builder.CloseComponent();
             __builder.AddMarkupContent(124, "\r\n\r\n            ");
             __builder.OpenComponent<ObserverWrapper>(125);
-            __builder.AddComponentParameter(126, "CSSStyles", (object)"text-align: center;");
-            __builder.AddComponentParameter(127, "ClassName", (object)"observer-fadeInSlide");
+            __builder.AddComponentParameter(126, "CSSStyles", "text-align: center;");
+            __builder.AddComponentParameter(127, "ClassName", "observer-fadeInSlide");
             __builder.AddAttribute(128, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                 __builder2.OpenComponent<TierTable>(129);
-                __builder2.AddComponentParameter(130, "SectionId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(SectionIdCompare));
-                __builder2.AddComponentParameter(131, "ShippingCountry", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(selectedCountryCode));
-                __builder2.AddComponentParameter(132, "IsPhysicalVinylSoldOut", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(isPhysicalVinylSoldOut));
-                __builder2.AddComponentParameter(133, "OnSelectedCountryChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, new System.Action<string>(OnCountryChange))));
+                __builder2.AddComponentParameter(130, "SectionId", SectionIdCompare);
+                __builder2.AddComponentParameter(131, "ShippingCountry", selectedCountryCode);
+                __builder2.AddComponentParameter(132, "IsPhysicalVinylSoldOut", isPhysicalVinylSoldOut);
+                __builder2.AddComponentParameter(133, "OnSelectedCountryChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, new System.Action<string>(OnCountryChange)));
                 __builder2.CloseComponent();
             }));
             __builder.CloseComponent();
             __builder.AddMarkupContent(134, "\r\n\r\n            ");
             __builder.OpenComponent<ObserverWrapper>(135);
-            __builder.AddComponentParameter(136, "CSSStyles", (object)"text-align: center;");
-            __builder.AddComponentParameter(137, "ClassName", (object)"observer-fadeInSlide");
-            __builder.AddComponentParameter(138, "ThresholdValue", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<float>(0.1f));
+            __builder.AddComponentParameter(136, "CSSStyles", "text-align: center;");
+            __builder.AddComponentParameter(137, "ClassName", "observer-fadeInSlide");
+            __builder.AddComponentParameter(138, "ThresholdValue", 0.1f);
             __builder.AddAttribute(139, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
                 __builder2.OpenElement(140, "div");
                 __builder2.AddAttribute(141, "class", "footnote-container");
@@ -308,17 +308,17 @@ public class FoundersPackMain : ComponentBase
 
 
         __builder.OpenComponent<ModalWrapper>(152);
-        __builder.AddComponentParameter(153, "NoHeader", (object)true);
-        __builder.AddComponentParameter(154, "NoFooter", (object)true);
-        __builder.AddComponentParameter(155, "CSSContentStyles", (object)"background: transparent; padding: 0;");
-        __builder.AddComponentParameter(156, "CSSBodyStyles", (object)"display: flex; justify-content: center;");
-        __builder.AddComponentParameter(157, "IsModalVisible", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(IsModalVisible));
-        __builder.AddComponentParameter(158, "IsModalVisibleChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<bool>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => IsModalVisible = __value, IsModalVisible))));
+        __builder.AddComponentParameter(153, "NoHeader", true);
+        __builder.AddComponentParameter(154, "NoFooter", true);
+        __builder.AddComponentParameter(155, "CSSContentStyles", "background: transparent; padding: 0;");
+        __builder.AddComponentParameter(156, "CSSBodyStyles", "display: flex; justify-content: center;");
+        __builder.AddComponentParameter(157, "IsModalVisible", IsModalVisible);
+        __builder.AddComponentParameter(158, "IsModalVisibleChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => IsModalVisible = __value, IsModalVisible)));
         __builder.AddAttribute(159, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) => {
             __builder2.OpenComponent<FoundersPackShippingScreen>(160);
-            __builder2.AddComponentParameter(161, "ShippingScreenIsOpen", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(IsModalVisible));
-            __builder2.AddComponentParameter(162, "IsFoundersPacksLoading", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(isFoundersPacksLoading));
-            __builder2.AddComponentParameter(163, "IsPhysicalVinylSoldOut", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(isPhysicalVinylSoldOut));
+            __builder2.AddComponentParameter(161, "ShippingScreenIsOpen", IsModalVisible);
+            __builder2.AddComponentParameter(162, "IsFoundersPacksLoading", isFoundersPacksLoading);
+            __builder2.AddComponentParameter(163, "IsPhysicalVinylSoldOut", isPhysicalVinylSoldOut);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();

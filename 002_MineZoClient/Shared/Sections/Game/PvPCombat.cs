@@ -17,7 +17,7 @@ public class PvPCombat : ComponentBase
         __builder.AddAttribute(1, "class", "pvp-container");
         __builder.AddAttribute(2, "b-dhq1mvusoo");
         __builder.OpenComponent<global::MineZo.Client.Shared.Graphics.PagebreakFade>(3);
-        __builder.AddAttribute(4, "FadeColor", (object)"var(--brown-200)");
+        __builder.AddAttribute(4, "FadeColor", "var(--brown-200)");
         __builder.CloseComponent();
         __builder.AddMarkupContent(5, "\r\n    ");
         __builder.OpenElement(6, "div");
@@ -26,7 +26,7 @@ public class PvPCombat : ComponentBase
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(9);
         __builder.AddAttribute(10, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::MineZo.Client.Shared.Graphics.SectionNumber>(11);
-            __builder2.AddAttribute(12, "DisplayNumber", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.SectionNumber));
+            __builder2.AddAttribute(12, "DisplayNumber", this.SectionNumber);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
@@ -58,11 +58,11 @@ public class PvPCombat : ComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(29, "\r\n    ");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(30);
-        __builder.AddAttribute(31, "CSSStyles", (object)"display: flex; justify-content: center;");
+        __builder.AddAttribute(31, "CSSStyles", "display: flex; justify-content: center;");
         __builder.AddAttribute(32, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::MineZo.Client.Shared.Graphics.ScoopedBorder>(33);
-            __builder2.AddAttribute(34, "CSSBorderContainerStyles", (object)"max-width: 1600px;");
-            __builder2.AddAttribute(35, "BgColor", (object)"var(--brown-200)");
+            __builder2.AddAttribute(34, "CSSBorderContainerStyles", "max-width: 1600px;");
+            __builder2.AddAttribute(35, "BgColor", "var(--brown-200)");
             __builder2.AddAttribute(36, "ChildContent", (RenderFragment)((__builder3) => {
                 __builder3.AddMarkupContent(37, "<img draggable=\"false\" src=\"/images/pvp_screen.webp\" alt=\"PvP combat start screen\" class=\"pvp-image\" width=\"1400\" height=\"697\" b-dhq1mvusoo>");
             }));
@@ -71,9 +71,9 @@ public class PvPCombat : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(38, "\r\n    ");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(39);
-        __builder.AddAttribute(40, "CSSStyles", (object)"position: absolute; left: 0;");
-        __builder.AddAttribute(41, "ClassName", (object)"observer-fadeInSlideFromLeft");
-        __builder.AddAttribute(42, "ThresholdValue", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<float>(0.5f));
+        __builder.AddAttribute(40, "CSSStyles", "position: absolute; left: 0;");
+        __builder.AddAttribute(41, "ClassName", "observer-fadeInSlideFromLeft");
+        __builder.AddAttribute(42, "ThresholdValue", 0.5f);
         __builder.AddAttribute(43, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddMarkupContent(44, "<img draggable=\"false\" src=\"/images/robot_flying.webp\" alt=\"Flying robot\" class=\"pvp-robot\" width=\"500\" height=\"739\" b-dhq1mvusoo>");
         }));

@@ -25,16 +25,16 @@ public class TradeableCollectibles : ComponentBase
         __builder.AddAttribute(9, "class", "tradeable-text-container");
         __builder.AddAttribute(10, "b-vu2c0dstrf");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(11);
-        __builder.AddAttribute(12, "CSSStyles", (object)"z-index: 1;");
+        __builder.AddAttribute(12, "CSSStyles", "z-index: 1;");
         __builder.AddAttribute(13, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::MineZo.Client.Shared.Graphics.SectionNumber>(14);
-            __builder2.AddAttribute(15, "DisplayNumber", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.SectionNumber));
+            __builder2.AddAttribute(15, "DisplayNumber", this.SectionNumber);
             __builder2.CloseComponent();
         }));
         __builder.CloseComponent();
         __builder.AddMarkupContent(16, "\r\n      ");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(17);
-        __builder.AddAttribute(18, "CSSStyles", (object)"z-index: 1;");
+        __builder.AddAttribute(18, "CSSStyles", "z-index: 1;");
         __builder.AddAttribute(19, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.OpenElement(20, "h1");
             __builder2.AddAttribute(21, "b-vu2c0dstrf");
@@ -44,7 +44,7 @@ public class TradeableCollectibles : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(23, "\r\n      ");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(24);
-        __builder.AddAttribute(25, "CSSStyles", (object)"z-index: 1;");
+        __builder.AddAttribute(25, "CSSStyles", "z-index: 1;");
         __builder.AddAttribute(26, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.OpenElement(27, "p");
             __builder2.AddAttribute(28, "b-vu2c0dstrf");
@@ -55,9 +55,9 @@ public class TradeableCollectibles : ComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(30, "\r\n    ");
         __builder.OpenComponent<global::MineZo.Client.Shared.Components.ObserverWrapper>(31);
-        __builder.AddAttribute(32, "CSSStyles", (object)"display: flex; flex-direction: column; align-items: center; width: 60vw; z-index: 1;");
-        __builder.AddAttribute(33, "ClassName", (object)"observer-fadeInSlide-delay01");
-        __builder.AddAttribute(34, "ThresholdValue", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<float>(0.0f));
+        __builder.AddAttribute(32, "CSSStyles", "display: flex; flex-direction: column; align-items: center; width: 60vw; z-index: 1;");
+        __builder.AddAttribute(33, "ClassName", "observer-fadeInSlide-delay01");
+        __builder.AddAttribute(34, "ThresholdValue", 0.0f);
         __builder.AddAttribute(35, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddMarkupContent(36, "<div class=\"tradeable-media-container\" b-vu2c0dstrf><div class=\"tradeable-media-border\" b-vu2c0dstrf><div id=\"tradeable-media-border-top-left-corner\" class=\"tradeable-media-border-corner\" b-vu2c0dstrf></div>\r\n          <div id=\"tradeable-media-border-top-right-corner\" class=\"tradeable-media-border-corner\" b-vu2c0dstrf></div>\r\n          <div id=\"tradeable-media-border-bottom-left-corner\" class=\"tradeable-media-border-corner\" b-vu2c0dstrf></div>\r\n          <div id=\"tradeable-media-border-bottom-right-corner\" class=\"tradeable-media-border-corner\" b-vu2c0dstrf></div></div>\r\n        <video autoplay controls muted loop b-vu2c0dstrf><source src=\"/videos/hero-select.mp4?v=1.1\" type=\"video/mp4\" b-vu2c0dstrf></video></div>");
         }));
