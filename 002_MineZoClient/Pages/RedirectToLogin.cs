@@ -10,7 +10,6 @@ public class RedirectToLogin : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
     }
-#pragma warning disable 1998
     protected override async Task OnInitializedAsync()
     {
         var authState = await AuthProvider.GetAuthenticationStateAsync();
@@ -20,7 +19,6 @@ public class RedirectToLogin : ComponentBase
             NavManager.NavigateTo("/login", false, false);
         }
     }
-#pragma warning restore 1998
     
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private AuthenticationStateProvider AuthProvider { get; set; }
     [global::Microsoft.AspNetCore.Components.InjectAttribute] private NavigationManager NavManager { get; set; }

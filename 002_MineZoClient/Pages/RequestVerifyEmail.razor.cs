@@ -83,7 +83,6 @@ public class RequestVerifyEmail : ComponentBase
 	protected override void OnInitialized()
 	{
 		isLoading = false;
-		NavManager.ToAbsoluteUri(NavManager.Uri);
 	}
 
 	private async Task HandleResendVerification()

@@ -1,4 +1,3 @@
-#pragma warning restore IDE1006 // Naming Styles
 using Microsoft.AspNetCore.Components;
 
 namespace MineZo.Client.Shared.Components;

@@ -30,7 +30,7 @@ public partial class AccountDetails
 
     private List<string> passwordErrors = new List<string>();
 
-    private string passwordContext = "Update Password";
+    private string passwordSectionToggleText = "Update Password";
 
     private string inputType => showPassword ? "text" : "password";
 
@@ -44,12 +44,12 @@ public partial class AccountDetails
     private void ShowPasswordSection()
     {
         isUpdatePasswordSectionVisible = true;
-        passwordContext = "Hide Password Section";
+        passwordSectionToggleText = "Hide Password Section";
     }
         
     private void HidePasswordSection()
     {
         isUpdatePasswordSectionVisible = false;
-        passwordContext = "Show Password Section";
+        passwordSectionToggleText = "Show Password Section";
     }
 }

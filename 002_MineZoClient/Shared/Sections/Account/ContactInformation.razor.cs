@@ -15,7 +15,7 @@ namespace MineZo.Client.Shared.Sections.Account
         private const string EmailInputLabelText = "Email address";
 
         private bool isSaveContactButtonVisible = false;
-        private string saveButtonContext = "Save";
+        private string saveButtonText = "Save";
         private AuthStateProvider authStateProvider = default!;
 
         [Parameter]

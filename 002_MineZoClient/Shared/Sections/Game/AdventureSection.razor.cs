@@ -26,9 +26,9 @@ public class AdventureSection : ComponentBase
 	};
 
 	private const string NEXT_SECTION_ID = "the-board";
-	private async void ScrollToTarget(string e)
+	private async void ScrollToTarget(string target)
 	{
-		await JSRuntime.InvokeVoidAsync("scrollToTarget", e);
+		await JSRuntime.InvokeVoidAsync("scrollToTarget", target);
 	}
 
 	protected override void BuildRenderTree(RenderTreeBuilder builder)

@@ -184,9 +184,9 @@ namespace MineZo.Client.Shared.Sections.Game
             builder.CloseElement();
         }
 
-        private async void scrollToTarget(string e)
+        private async void scrollToTarget(string target)
         {
-            await JSRuntime.InvokeVoidAsync("scrollToTarget", e);
+            await JSRuntime.InvokeVoidAsync("scrollToTarget", target);
         }
     }
 }

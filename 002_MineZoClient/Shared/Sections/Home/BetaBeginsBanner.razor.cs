@@ -254,7 +254,7 @@ namespace MineZo.Client.Shared.Sections.Home
 
         protected override void OnInitialized()
         {
-            base.OnInitializedAsync();
+            base.OnInitialized();
             _bazaarVideoUrl = "3OB-iP4IpI4";
             _videoA = "lb2nHDqkaFE";
             _videoB = "-fogOuTVr4A";

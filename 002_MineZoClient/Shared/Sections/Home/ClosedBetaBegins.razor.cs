@@ -16,7 +16,7 @@ public class ClosedBetaBegins : ComponentBase, IDisposable
 
     private string Title { get; set; } = "CLOSED BETA BEGINS";
 
-    private string Title2 { get; set; } = "OCTOBER 30, 2024";
+    private string DateTitle { get; set; } = "OCTOBER 30, 2024";
 
     private string DescriptionTop { get; set; } = "Gain access—for you and a friend—to the Closed Beta";
 
@@ -44,7 +44,7 @@ public class ClosedBetaBegins : ComponentBase, IDisposable
         builder.AddMarkupContent(12, "\n");
         AddObserver(builder, 13, b => RenderSpan(b, "headline headlineMobile", Title), "text-align: center;");
         builder.AddMarkupContent(14, "\n");
-        AddObserver(builder, 15, b => RenderSpan(b, "headline", Title2), "text-align: center;");
+        AddObserver(builder, 15, b => RenderSpan(b, "headline", DateTitle), "text-align: center;");
         builder.AddMarkupContent(16, "\n");
         AddObserver(builder, 17, RenderDescription, "text-align: center; margin-bottom: 35px;", "observer-fadeInSlide-delay01");
         builder.AddMarkupContent(18, "\n");
